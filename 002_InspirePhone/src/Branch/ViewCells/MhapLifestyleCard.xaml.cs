@@ -1,0 +1,12 @@
+using Xamarin.Forms;
+
+namespace InspirePhone.ViewCells
+{
+    public partial class MhapLifestyleCard : ViewCell
+    {
+        public MhapLifestyleCard()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using Prism.Mvvm;
+
+namespace InspirePhone.ViewModels
+{
+    public class HutchLoginViewModel : BindableBase
+    {
+        public HutchLoginViewModel()
+        {
+        }
+    }
+}

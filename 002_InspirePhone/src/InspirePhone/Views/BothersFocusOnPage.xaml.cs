@@ -1,0 +1,14 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace InspirePhone.Views
+{
+	[XamlCompilation (XamlCompilationOptions.Compile)]
+	public partial class BothersFocusOnPage : ContentPage
+	{
+		public BothersFocusOnPage ()
+		{
+			InitializeComponent ();
+		}
+	}
+}

@@ -1,0 +1,8 @@
+namespace InspirePhone.Models
+{
+    public class User
+    {
+        public string FirstName { get; set; }
+        public string LastName { get; set; }
+    }
+}

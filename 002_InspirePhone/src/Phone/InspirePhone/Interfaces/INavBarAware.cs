@@ -1,0 +1,11 @@
+using Prism.Navigation;
+using System.Windows.Input;
+
+namespace InspirePhone.Interfaces
+{
+	public interface INavBarAware
+    {
+		bool ShowBackButton { get; }
+		ICommand NavigateBackCommand { get; }
+	}
+}

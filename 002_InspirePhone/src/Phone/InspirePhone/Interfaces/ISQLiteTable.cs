@@ -1,0 +1,7 @@
+namespace InspirePhone.Interfaces
+{
+    public interface ISQLiteTable
+    {
+        int ID { get; set; }
+    }
+}

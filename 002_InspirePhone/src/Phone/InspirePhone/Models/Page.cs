@@ -1,0 +1,13 @@
+using Xamarin.Forms;
+
+namespace InspirePhone.Models
+{
+    public enum MenuPage
+    {
+        None = 0,
+        Today,
+        Articles,
+        Medications,
+        Settings
+    }
+}

@@ -1,0 +1,9 @@
+namespace InspirePhone.ViewModels
+{
+    public enum ErrorType
+    {
+        Login,
+        Custom,
+        Generic
+    }
+}

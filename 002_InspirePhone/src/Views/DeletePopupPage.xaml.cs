@@ -1,0 +1,118 @@
+using System;
+using System.Collections.Generic;
+
+using Rg.Plugins.Popup.Animations;
+using Rg.Plugins.Popup.Enums;
+using Rg.Plugins.Popup.Pages;
+using Prism.Navigation;
+using InspireShared.CentaurModels;
+using Newtonsoft.Json;
+using InspirePhone.Interfaces;
+using InspirePhone.Helpers;
+using InspirePhone.Models;
+using Rg.Plugins.Popup.Services;
+
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+using InspirePhone.ViewModels;
+
+
+namespace InspirePhone.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class DeletePopupPage : PopupPage
+    {
+        readonly INavigationService _navigationService;
+        readonly IApiService _apiService;
+        readonly ILocalDbService _localDbService;
+        NavigationParameters _navParams;
+
+        internal DeletePopupPage(INavigationService navigationService, IApiService apiService, ILocalDbService localDbService, NavigationParameters navParams)
+        {
+            InitializeComponent();
+
+            _navigationService = navigationService;
+            _apiService = apiService;
+            _localDbService = localDbService;
+            _navParams = navParams;
+
+            BindingContext = new DeletePopupViewModel(_navigationService, apiService);
+        }
+
+        private void DeleteButton_Clicked(object sender, EventArgs e)
+        {
+            var navFrom = _navParams["navigatedFrom"].ToString();
+
+            if (navFrom == "CalendarPage")
+            {
+                string _context = _navParams["fhirid"].ToString();
+
+                AppointmentType appt = _localDbService.GetAppointmentTypeByTitleAppend(_navParams["title"].ToString());//find service type
+                if (appt == null) { throw new ArgumentException("Appointment type title not found!"); }
+
+                CentaurAppointment _appointment = new CentaurAppointment();
+                _appointment.Id = _context;
+                _appointment.Status = AppointmentStatus.Cancelled;
+                _appointment.ServiceTypeId = appt.TableId.ToString();
+                _appointment.ServiceTypeTable = appt.TableName;
+                _appointment.ServiceTypeTitle = appt.Title;
+                _appointment.StartDate = Convert.ToDateTime(_navParams["startdate"]);
+                _appointment.Location = _navParams["location"].ToString();
+                _appointment.Notes = _navParams["notes"].ToString();
+                _appointment.PatientId = Convert.ToInt32(_navParams["caseid"]);
+
+                JsonToObject<CentaurAppointment>.PutAsync(_apiService, "centaur/Appointment/" + _context, JsonConvert.SerializeObject(_appointment));
+
+                PopupNavigation.Instance.PopAsync(true);
+
+                (this.BindingContext as DeletePopupViewModel)._nav.NavigateAsync("../CalendarPage");
+            }
+            else if (navFrom == "EditCustomMoodPage")
+            {
+                MoodFlowCache moodFlow = new MoodFlowCache();
+                if (_navParams[App.MoodFlowParamKey] != null)
+                {
+                    moodFlow = (MoodFlowCache)_navParams[App.MoodFlowParamKey];
+                }
+
+                var fhirId = _navParams["fhirId"].ToString();
+
+                JsonToObject<CentaurCondition>.DeleteAsync(_apiService, "centaur/Condition/" + fhirId);
+
+                string text = _navParams["text"].ToString();
+                if (_navParams["rootNavFrom"].ToString().Contains("Bothers"))
+                {
+                    moodFlow.AllBothersList.Remove(text);
+                    moodFlow.SelectedBothers.Remove(text);
+
+                }
+                else
+                {
+                    moodFlow.CustomSmallStepsList.Remove(text);
+
+                    if (moodFlow.SelectedSmallStep == text)
+                    {
+                        moodFlow.SelectedSmallStep = "";
+                    }
+                }
+
+                NavigationParameters navigationParameters = new NavigationParameters
+                            {
+                                { "navigatedFrom", _navParams["rootNavFrom"].ToString() },
+                                { App.MoodFlowParamKey, moodFlow }
+                            };
+
+                PopupNavigation.Instance.PopAsync(true);
+
+
+                (this.BindingContext as DeletePopupViewModel)._nav.NavigateAsync("../EditCustomMoodPage", navigationParameters);
+            }
+        }
+
+        private void CancelButton_Clicked(object sender, EventArgs e)
+        {
+            PopupNavigation.Instance.PopAsync(true);
+        }
+    }
+}

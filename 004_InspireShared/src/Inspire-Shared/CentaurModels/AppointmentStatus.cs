@@ -1,0 +1,8 @@
+namespace InspireShared.CentaurModels
+{ 
+    public enum AppointmentStatus
+    {
+        Booked,
+        Cancelled
+    }
+}

@@ -1,0 +1,8 @@
+namespace InspireShared.SimsModels
+{ 
+    public enum UsageTrackingSource
+    {
+        InspireWeb,
+        InspirePhone
+    }
+}

@@ -1,0 +1,23 @@
+using System;
+
+namespace InspireShared.SimsModels
+{
+    public class PatientWellnessScreenings
+    {
+        public int PatientWellnessScreeningsId { get; set; }
+        public int PatientCaseId { get; set; }
+        public string Test { get; set; }
+        public string TestSubtitle { get; set; }
+        public string Frequency { get; set; }
+        public string FrequencySubTitle { get; set; }
+        public string Contact { get; set; }
+        public int SortOrder { get; set; }
+        public bool MarkArchived { get; set; }
+        public string CreatedBy { get; set; }
+        public DateTime CreatedDate { get; set; }
+        public string LastModifiedBy { get; set; }
+        public DateTime LastModifiedDate { get; set; }
+
+        public PatientDemographic PatientCase { get; set; }
+    }
+}

@@ -1,0 +1,91 @@
+using System;
+
+namespace InspireShared.SimsModels
+{
+    public class GatewayPatientImport
+    {
+        public int GatewayPatientImportId { get; set; }
+        public string FakeUpn { get; set; }
+        public string S000001 { get; set; }
+        public string S000003 { get; set; }
+        public string S002301 { get; set; }
+        public string S002302 { get; set; }
+        public DateTime S002303 { get; set; }
+        public string S002304 { get; set; }
+        public string S002305 { get; set; }
+        public string S002306 { get; set; }
+        public string S002307 { get; set; }
+        public string S002308 { get; set; }
+        public string S002309 { get; set; }
+        public string S002310 { get; set; }
+        public string S002311 { get; set; }
+        public string S002312 { get; set; }
+        public string S002313 { get; set; }
+        public string S002314 { get; set; }
+        public string S002315 { get; set; }
+        public string S002316 { get; set; }
+        public string S002317 { get; set; }
+        public string T002317 { get; set; }
+        public string S002318 { get; set; }
+        public string S002319 { get; set; }
+        public string T002319 { get; set; }
+        public string S002320 { get; set; }
+        public string S002321 { get; set; }
+        public string S002322 { get; set; }
+        public string S002323 { get; set; }
+        public string S002324 { get; set; }
+        public string S002325 { get; set; }
+        public string S002326 { get; set; }
+        public string S002327 { get; set; }
+        public string S002328 { get; set; }
+        public string S002329 { get; set; }
+        public DateTime S002330 { get; set; }
+        public string S002331 { get; set; }
+        public string S002332 { get; set; }
+        public string T002332 { get; set; }
+        public string S002333 { get; set; }
+        public string T002333 { get; set; }
+        public string S002334 { get; set; }
+        public string T002334 { get; set; }
+        public string S002335 { get; set; }
+        public string S002336 { get; set; }
+        public string S002337 { get; set; }
+        public string S002338 { get; set; }
+        public string T002338 { get; set; }
+        public string S002340 { get; set; }
+        public string S002341 { get; set; }
+        public string S002342 { get; set; }
+        public string S002343 { get; set; }
+        public DateTime S002344 { get; set; }
+        public string S002345 { get; set; }
+        public string S002346 { get; set; }
+        public string S002347 { get; set; }
+        public string S002348 { get; set; }
+        public string T002348 { get; set; }
+        public string S002349 { get; set; }
+        public string S002350 { get; set; }
+        public string T002350 { get; set; }
+        public string S002351 { get; set; }
+        public string S002352 { get; set; }
+        public DateTime S002353 { get; set; }
+        public DateTime S002354 { get; set; }
+        public string S002355 { get; set; }
+        public string S002356 { get; set; }
+        public string S002357 { get; set; }
+        public string T002357 { get; set; }
+        public string S002358 { get; set; }
+        public string T002358 { get; set; }
+        public string S002359 { get; set; }
+        public string T002359 { get; set; }
+        public string S002360 { get; set; }
+        public string S002361 { get; set; }
+        public string S002362 { get; set; }
+        public string S002363 { get; set; }
+        public string Soundex { get; set; }
+        public DateTime Rhb01 { get; set; }
+        public DateTime Rhb02 { get; set; }
+        public string Rhb03 { get; set; }
+        public string Rhb04 { get; set; }
+        public bool? MarkDeleted { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace InspireData.Home
+{
+    public enum DailyTaskCardType
+    {
+        SmallStep=0,
+        ScheduleAppointment,
+        EnterResults,
+        Slider,
+        ChallengeTip
+    }
+}

@@ -1,0 +1,11 @@
+namespace com.mireto.pyrusconnect.edge
+{
+    public enum AdapterType
+    {
+        Mock,
+        EmisWeb,
+        InpsVision,
+        TppSystmOne,
+        VisionApi
+    }
+}
