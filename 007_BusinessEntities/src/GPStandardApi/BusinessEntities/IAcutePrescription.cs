@@ -1,0 +1,9 @@
+namespace PatientGateway
+{
+    /// <summary>
+    /// Acute (one-off) prescription
+    /// </summary>
+    public interface IAcutePrescription : IPrescription
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace PatientGateway
+{
+    /// <summary>
+    /// Diagnosis entry
+    /// </summary>
+    public interface IDiagnosis : IObservation
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace PatientGateway
+{
+    /// <summary>
+    /// Operation or procedure entry
+    /// </summary>
+    public interface IOperation : IObservation
+    {
+    }
+}

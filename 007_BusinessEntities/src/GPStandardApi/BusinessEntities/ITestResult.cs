@@ -1,0 +1,9 @@
+namespace PatientGateway
+{
+    /// <summary>
+    /// Test result entry
+    /// </summary>
+    public interface ITestResult : IMeasurement
+    {
+    }
+}

@@ -1,0 +1,30 @@
+using PatientGateway;
+using Xunit;
+
+namespace PatientGateway.Tests
+{
+    public class EntityRulesTests
+    {
+        [Fact]
+        public void ReadCodeSplitsTermAndPadsFullCode()
+        {
+            var full = ReadCodedItem.Create("2469.00", "O/E - Systolic BP reading");
+            Assert.Equal("2469.", full.Code);
+            Assert.Equal("00", full.TermCode);
+
+            var shortCode = ReadCodedItem.Create("14M", "Contraindicated product");
+            Assert.Equal("", shortCode.TermCode);
+            Assert.Equal("14M..00", shortCode.FullCode);
+        }
+
+        [Fact]
+        public void FullNameSplitsIntoTitleForenamesAndSurname()
+        {
+            var person = new Person { FullName = "Dr John Paul Smith" };
+            Assert.Equal("Dr", person.Title);
+            Assert.Equal("John Paul", person.Forenames);
+            Assert.Equal("Smith", person.Surname);
+            Assert.Equal("Dr John Paul Smith", person.FullName);
+        }
+    }
+}
