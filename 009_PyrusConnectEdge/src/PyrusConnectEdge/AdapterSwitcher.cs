@@ -74,6 +74,7 @@ namespace com.mireto.pyrusconnect.edge
             if (keyValuePairs.ContainsKey("ADAPTEREXPIRY"))
             {
                 Int32.TryParse(keyValuePairs["ADAPTEREXPIRY"], out AdapterExpiryMinutes);
+                Reset();
             }
         }
 
