@@ -26,9 +26,9 @@ namespace InspirePhone.TemplateSelectors
 			{
 				case HomeCard.CellType.BarChart:
 					return barChartInfo;
-				case HomeCard.CellType.MoodHistorySlider:
+				case HomeCard.CellType.Slider:
 					return sliderInfo;
-				case HomeCard.CellType.StepTipCard:
+				case HomeCard.CellType.SmallStep:
 					return smallStepTip;
 				default:
 					throw new NotImplementedException();

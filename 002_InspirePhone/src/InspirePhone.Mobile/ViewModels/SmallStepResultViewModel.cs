@@ -72,7 +72,7 @@ namespace InspirePhone.ViewModels
             string outcome = SmallStepResultsList.Where(x => x.IsSelected == true).FirstOrDefault().Data.ToString();
 
             MoodFlowData.Goal.Outcome = outcome;
-            MoodFlowData.Goal.Status = CentaurGoal.GoalStatus.Achieved;
+            MoodFlowData.Goal.Status = Hl7.Fhir.Model.Goal.GoalLifecycleStatus.Completed;
             MoodFlowData.Goal = await JsonToObject<CentaurGoal>.PutAsync(_apiService, "centaur/Goal", JsonConvert.SerializeObject(MoodFlowData.Goal));
 
             var navigationParams = new NavigationParameters { { App.MoodFlowParamKey, MoodFlowData } };

@@ -4,7 +4,7 @@ using InspireData.Home;
 using InspirePhone.Interfaces;
 using InspirePhone.ViewCellModels;
 using InspireShared.Models;
-using InspireShared.Models.HomeCard;
+using static InspireShared.Models.HomeCard;
 using InspireShared.SimsModels;
 using Newtonsoft.Json;
 using Prism.Navigation;
@@ -59,13 +59,13 @@ namespace InspirePhone.Helpers
                 case DailyTaskCardType.PendingResult:
                     return CellType.ActionToday;
                 case DailyTaskCardType.MoodSlider:
-                    return CellType.MoodSliderEmoji;
+                    return CellType.Slider;
                 case DailyTaskCardType.ChallengeTip:
                     return CellType.ChallengeTip;
                 case DailyTaskCardType.SmallStepReminder:
                     return CellType.SmallStepReminder;
                 default:
-                    return CellType.NotSet;
+                    return CellType.None;
             }
         }
 

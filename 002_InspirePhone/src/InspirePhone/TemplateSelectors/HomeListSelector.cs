@@ -41,9 +41,9 @@ namespace InspirePhone.TemplateSelectors
                 return actionToday;
             if (vm.Type == HomeCard.CellType.BarChart)
                 return barChart;
-            if (vm.Type == HomeCard.CellType.Completed)
+            if (vm.Type == HomeCard.CellType.CompletedCard)
                 return completed;
-            if (vm.Type == HomeCard.CellType.Status)
+            if (vm.Type == HomeCard.CellType.CalendarReminder)
                 return calendarReminder;
             if (vm.Type == HomeCard.CellType.ChallengeTip)
                 return challengeTip;

@@ -114,7 +114,7 @@ namespace InspirePhone.ViewCellModels
             {
                 PopulateCellModel(datasource);
 
-                IsCompleted = goal.Status == Hl7.Fhir.Model.Goal.GoalStatus.Achieved;
+                IsCompleted = goal.Status == Hl7.Fhir.Model.Goal.GoalLifecycleStatus.Completed;
                 LinkVisible = !String.IsNullOrEmpty(LinkText);
                 IsButtonEnabled = !IsCompleted;
 
@@ -134,7 +134,7 @@ namespace InspirePhone.ViewCellModels
                 IdentifierId = CentaurObservationId,
                 SetsId = 0,
                 Id = CentaurGoalId,
-                Status = Hl7.Fhir.Model.Goal.GoalStatus.Achieved,
+                Status = Hl7.Fhir.Model.Goal.GoalLifecycleStatus.Completed,
                 Title = Title,
                 Description = Body,
                 Note = CentaurNote,

@@ -4,7 +4,6 @@ using Xamarin.Forms;
 using System.Windows.Input;
 using InspirePhone.Helpers;
 using Xamarin.Essentials;
-using InspireShared.HelperClasses;
 using Prism.Services;
 using Microsoft.AppCenter.Analytics;
 using Prism.DryIoc;

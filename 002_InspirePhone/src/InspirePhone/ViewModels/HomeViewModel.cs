@@ -249,7 +249,7 @@ namespace InspirePhone.ViewModels
             var allDoneCard = new HomeCard()
             {
                 Context = allDoneHomeCellModel,
-                Type = HomeCard.CellType.AllDone,
+                Type = HomeCard.CellType.AllDoneHome,
             };
 
             cachedCards.Insert(0, allDoneCard);
@@ -386,7 +386,7 @@ namespace InspirePhone.ViewModels
 
         private async void HandleTipCardCompleted(ChallengeTipCellModel context)
         {
-            var cardToUdpate = cachedCards.Where(x => x.Type == HomeCard.CellType.ThinkItThrough).FirstOrDefault();
+            var cardToUdpate = cachedCards.Where(x => x.Type == HomeCard.CellType.ChallengeTip).FirstOrDefault();
             NavigationParameters navParams;
 
             if (cardToUdpate != null)

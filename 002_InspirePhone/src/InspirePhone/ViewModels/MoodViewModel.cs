@@ -102,7 +102,7 @@ namespace InspirePhone.ViewModels
 
         private async Task GetPendingSmallStepCards()
         {
-            var url = $"centaur/GoalByCaseID?caseId={CaseId}&status={Goal.GoalStatus.Planned}";
+            var url = $"centaur/GoalByCaseID?caseId={CaseId}&status={Goal.GoalLifecycleStatus.Planned}";
             List<CentaurGoal> goals =
                 await JsonToObject<List<CentaurGoal>>.GetAsync(_apiService, url);
 
@@ -142,7 +142,7 @@ namespace InspirePhone.ViewModels
 
         private async Task GetCompletedCard()
         {
-            if (MoodFlowData?.Goal?.Status == Goal.GoalStatus.Achieved && MoodFlowData?.Goal?.Note != "Do this now")
+            if (MoodFlowData?.Goal?.Status == Goal.GoalLifecycleStatus.Completed && MoodFlowData?.Goal?.Note != "Do this now")
             {
                 var card = await Task.Run(() => GetSmallStepCard(MoodFlowData?.Goal, MoodFlowData?.SmallStepCardIndex ?? 0));
                 card.ShouldRemove = true;

@@ -380,7 +380,7 @@ namespace InspirePhone.ViewModels
                 Title = SelectedSmallStep.Data.ToString(), // Title is used to lookup the body. It is the unique identifier.
                 Description = GetSmallStepBody(SelectedSmallStep.Data.ToString()),
                 StartDate = System.DateTime.Now,
-                Status = Hl7.Fhir.Model.Goal.GoalStatus.Planned,
+                Status = Hl7.Fhir.Model.Goal.GoalLifecycleStatus.Planned,
                 Note = "Do this today"
             };
 

@@ -1,4 +1,3 @@
-using InspireShared.WebServiceClient;
 
 using Microsoft.AppCenter.Analytics;
 using Xamarin.Forms;

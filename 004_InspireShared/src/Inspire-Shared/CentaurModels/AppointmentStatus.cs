@@ -3,6 +3,7 @@ namespace InspireShared.CentaurModels
     public enum AppointmentStatus
     {
         Booked,
-        Cancelled
+        Cancelled,
+        Queued
     }
 }

@@ -12,7 +12,7 @@ namespace InspireShared.CentaurModels
         public string IdentifierId { get; set; }
         public int? SetsId { get; set; }
         [Required]
-        public Goal.GoalStatus Status { get; set; }
+        public Goal.GoalLifecycleStatus Status { get; set; }
         public string Title { get; set; }
         public string Description { get; set; }
         public string Outcome { get; set; }

@@ -3,6 +3,6 @@ namespace InspireShared.SimsModels
     public enum UsageTrackingSource
     {
         InspireWeb,
-        InspirePhone
+        MobilePhoneApp
     }
 }

@@ -57,7 +57,7 @@ namespace InspireShared.Models
             BarChart,
             CalendarReminder,
             ChallengeTip,
-            Completed,
+            CompletedCard,
             LineChart,
             Progress,
             Slider,

@@ -2,8 +2,8 @@ namespace InspirePhone.ViewModels
 {
     public enum ErrorType
     {
-        Login,
-        Custom,
+        LoginError,
+        CustomMessage,
         Generic
     }
 }

@@ -6,6 +6,8 @@ namespace InspireData.Home
         DailyTaskCard1 = 1,
         DailyTaskCard2 = 2,
         DailyTaskCard3 = 3,
-        DailyTaskCard4 = 4
+        DailyTaskCard4 = 4,
+        SetHeader = 5,
+        MoodSlider = 6
     }
 }

@@ -2,10 +2,11 @@ namespace InspireData.Home
 {
     public enum DailyTaskCardType
     {
-        SmallStep=0,
-        ScheduleAppointment,
-        EnterResults,
-        Slider,
-        ChallengeTip
+        SmallStepReminder=0,
+        Schedule,
+        PendingResult,
+        MoodSlider,
+        ChallengeTip,
+        Alert
     }
 }

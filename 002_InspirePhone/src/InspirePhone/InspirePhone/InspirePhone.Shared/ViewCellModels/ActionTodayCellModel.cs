@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using InspireData.Home;
 using InspirePhone.Behaviors;
 using InspirePhone.Interfaces;
-using InspireShared.Extentions;
 using InspireShared.Models;
 using Prism.Navigation;
 using Xamarin.Forms;

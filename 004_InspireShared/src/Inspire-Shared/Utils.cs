@@ -1,0 +1,6 @@
+namespace InspireShared
+{
+    public static class Utils
+    {
+    }
+}
