@@ -11,7 +11,7 @@ namespace InspirePhone.Services
     class ApiService : IApiService
     {
         HttpClient _client;
-        readonly string apiBase = "https://api.example/";
+        readonly string apiBase = Environment.GetEnvironmentVariable("INSPIRE_API_BASE") ?? "https://api.example/";
 
         internal ApiService()
         {

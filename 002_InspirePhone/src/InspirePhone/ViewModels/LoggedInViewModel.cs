@@ -30,10 +30,11 @@ namespace InspirePhone.ViewModels
         {
             await SessionHelper.AppPropertyInit();
 
-            var cognitoUrl = "https://login.example/login?response_type=token&client_id=YOUR_CLIENT_ID&redirect_uri=https://portal.example";
+            var signInBase = Environment.GetEnvironmentVariable("INSPIRE_SIGNIN_BASE") ?? "https://login.example";
+            var cognitoUrl = signInBase + "/login?response_type=token&client_id=YOUR_CLIENT_ID&redirect_uri=https://portal.example";
             if (parameters.ContainsKey("logout"))
             {
-                cognitoUrl = "https://login.example/logout?response_type=token&client_id=YOUR_CLIENT_ID&redirect_uri=https://portal.example";
+                cognitoUrl = signInBase + "/logout?response_type=token&client_id=YOUR_CLIENT_ID&redirect_uri=https://portal.example";
                 await SessionHelper.ClearAppProperties();
             }
 

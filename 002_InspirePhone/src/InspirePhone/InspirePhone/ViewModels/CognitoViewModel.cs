@@ -14,7 +14,7 @@ namespace InspirePhone.ViewModels
 			Title = "Login";
 		}
 
-        string theUrl = "https://auth.example/login?response_type=token&client_id=YOUR_CLIENT_ID&redirect_uri=https://app.example";
+        string theUrl = (Environment.GetEnvironmentVariable("INSPIRE_SIGNIN_BASE") ?? "https://auth.example") + "/login?response_type=token&client_id=YOUR_CLIENT_ID&redirect_uri=https://portal.example";
         public string CognitoUrl { 
             get { return theUrl; } 
             set { SetProperty(ref theUrl, value, "CognitoUrl");}

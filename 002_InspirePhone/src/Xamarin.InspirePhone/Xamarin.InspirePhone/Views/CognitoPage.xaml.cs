@@ -22,7 +22,7 @@ namespace InspirePhone.Views
                 logUrl = logUrl.Remove(queryIndex);
             }
             System.Console.WriteLine("Navigating: " + logUrl);
-            if (e.Url.StartsWith("https://login-redirect.example"))
+            if (e.Url.StartsWith("https://portal.example"))
             {
                 LoginWebView.IsVisible = false;
                 if (e.Url.Contains(AccessTokenName))
