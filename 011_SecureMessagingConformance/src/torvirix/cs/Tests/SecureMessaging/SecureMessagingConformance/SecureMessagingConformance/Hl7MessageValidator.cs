@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using Torvirix.VendorLibrary.SM.SMD;
 using NHapi.Base;
 using NHapi.Base.Model;
 using NHapi.Base.Model.Primitive;

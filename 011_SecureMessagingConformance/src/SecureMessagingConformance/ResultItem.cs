@@ -1,0 +1,7 @@
+namespace SecureMessagingConformance
+{
+    public class ResultItem
+    {
+        public string Message { get; set; }
+    }
+}
