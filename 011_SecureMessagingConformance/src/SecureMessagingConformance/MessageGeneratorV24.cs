@@ -233,13 +233,15 @@ namespace SecureMessagingConformance
 
         private static string GetCurrentTimeStamp(string messTime)
         {
-            var currentTime = DateTime.Now.ToString("yyyyMMddHHmmss", CultureInfo.InvariantCulture).Replace(":","");
+            messTime = messTime ?? string.Empty;
             var currentTimeZone = DateTime.Now.ToString("zzz", CultureInfo.InvariantCulture).Replace(":", "");
 
             //override time zone if in date-time stamp from device
             if (messTime.Contains("+")) { currentTimeZone = messTime.Substring(messTime.IndexOf("+"), 5); }
             if (messTime.Contains("-")) { currentTimeZone = messTime.Substring(messTime.IndexOf("-"), 5); }
 
+            var offset = TimeSpan.ParseExact(currentTimeZone.Substring(1), "hhmm", CultureInfo.InvariantCulture);
+            var currentTime = DateTimeOffset.Now.ToOffset(currentTimeZone[0] == '-' ? offset.Negate() : offset).ToString("yyyyMMddHHmmss", CultureInfo.InvariantCulture);
             return currentTime + currentTimeZone;
         }
 
@@ -339,8 +341,8 @@ namespace SecureMessagingConformance
             mapCE(xpnTo.NameContext, xpnFrom.NameContext);
             xpnTo.NameRepresentationCode.Value = xpnFrom.NameRepresentationCode.Value;
             xpnTo.NameTypeCode.Value = String.IsNullOrWhiteSpace(xpnFrom.NameTypeCode.Value) ? "L" : xpnFrom.NameTypeCode.Value;
-            xpnTo.NameValidityRange.RangeEndDateTime.DegreeOfPrecision.Value = xpnFrom.NameValidityRange.RangeEndDateTime.DegreeOfPrecision.Value;
-            xpnTo.NameValidityRange.RangeStartDateTime.DegreeOfPrecision.Value = xpnFrom.NameValidityRange.RangeStartDateTime.DegreeOfPrecision.Value;
+            mapTS(xpnTo.NameValidityRange.RangeEndDateTime, xpnFrom.NameValidityRange.RangeEndDateTime);
+            mapTS(xpnTo.NameValidityRange.RangeStartDateTime, xpnFrom.NameValidityRange.RangeStartDateTime);
             xpnTo.PrefixEgDR.Value = xpnFrom.PrefixEgDR.Value;
             xpnTo.SecondAndFurtherGivenNamesOrInitialsThereof.Value = xpnFrom.SecondAndFurtherGivenNamesOrInitialsThereof.Value;
             xpnTo.SuffixEgJRorIII.Value = xpnFrom.SuffixEgJRorIII.Value;
