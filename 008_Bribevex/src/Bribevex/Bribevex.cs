@@ -19,7 +19,7 @@ namespace cyrerix
 			public string diagnosis_code { [return: MarshalAs(UnmanagedType.LPStr)] get; [return: MarshalAs(UnmanagedType.LPStr)] set; }
 		}
 
-		private static string _bribevexUrl = "https://au.bribevex.com/";
+		internal static string _bribevexUrl = "https://au.bribevex.com/";
 		private static string _registrySubkey = @"Software\Bribevex Plugin\";
 
 		public static Int32 SetWebserviceUrl([MarshalAs(UnmanagedType.LPStr)]ref string url)
@@ -83,7 +83,7 @@ namespace cyrerix
 					}
 
 					// send patient to api
-					BribevexWebServiceClient api = new BribevexWebServiceClient();
+					BribevexWebServiceClient api = new BribevexWebServiceClient(_bribevexUrl);
 					response = api.CreatePatient(token, patient);
 
 					// if invalid token, prompt for new token and try again

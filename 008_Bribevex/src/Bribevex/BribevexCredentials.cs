@@ -52,7 +52,7 @@ namespace cyrerix
 			if (dialogResult != System.Windows.Forms.DialogResult.OK) { return null; }
 
 			// get token from webservice
-			var api = new BribevexWebServiceClient();
+			var api = new BribevexWebServiceClient(Bribevex._bribevexUrl);
 			var tokenResponse = api.GetToken(credentialsForm.Username, credentialsForm.Password);
 
 			// if there are errors, try again
