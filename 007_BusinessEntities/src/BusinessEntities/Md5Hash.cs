@@ -1,4 +1,4 @@
-using System.Runtime.Serialization.Formatters.Binary;
+using System.Text;
 using System.Security.Cryptography;
 using System;
 using System.IO;
@@ -26,10 +26,13 @@ namespace PatientGateway
 
         private static byte[] StringToBytes(string s)
         {
-            var	bf = new BinaryFormatter();
+            // the bytes BinaryFormatter writes for a string (header, string record, end), which net10.0 no longer serializes
             var ms = new MemoryStream();
-            bf.Serialize(ms, s);
-            ms.Seek(0, SeekOrigin.Begin);
+            var bw = new BinaryWriter(ms, Encoding.UTF8);
+            bw.Write((byte)0); bw.Write(1); bw.Write(-1); bw.Write(1); bw.Write(0);
+            bw.Write((byte)6); bw.Write(1); bw.Write(s);
+            bw.Write((byte)11);
+            bw.Flush();
             return ms.ToArray();
         }
     }

@@ -106,9 +106,9 @@ namespace OpenHrMessage
 
         private static string GetAllergyReaction(AllergyReaction reaction) {
             switch (reaction) {
-                case AllergyReaction.NotSet:
+                case AllergyReaction.Undefined:
                     return null;
-                case AllergyReaction.AdverseDrugReaction:
+                case AllergyReaction.AdverseEffect:
                     return "Adverse Effect";
                 default:
                     return reaction.ToString();
@@ -116,7 +116,7 @@ namespace OpenHrMessage
         }
 
         private static string GetAllergyCertainty(AllergyCertainty certainty) {
-            if (certainty == AllergyCertainty.NotSet) {
+            if (certainty == AllergyCertainty.Undefined) {
                 return null;
             }
             return certainty.ToString();
@@ -124,9 +124,9 @@ namespace OpenHrMessage
 
         private static string GetAllergySeverity(AllergySeverity severity) {
             switch (severity) {
-                case AllergySeverity.NotSet:
+                case AllergySeverity.Undefined:
                     return null;
-                case AllergySeverity.ExtremelySevere:
+                case AllergySeverity.VerySevere:
                     return "Very severe";
                 case AllergySeverity.PotentiallyFatal:
                     return "Potentially Fatal";
@@ -137,9 +137,9 @@ namespace OpenHrMessage
 
         private static string GetAlcoholStatus(AlcoholStatus status) {
             switch (status) {
-                case AlcoholStatus.NotSet:
+                case AlcoholStatus.Undefined:
                     return null;
-                case AlcoholStatus.Ex:
+                case AlcoholStatus.ExDrinker:
                     return "ex-drinker";
                 default:
                     return status.ToString().ToLowerInvariant();
@@ -150,11 +150,11 @@ namespace OpenHrMessage
             switch (status) {
                 case SmokingStatus.Smoker:
                     return "smoker";
-                case SmokingStatus.Ex:
+                case SmokingStatus.ExSmoker:
                     return "ex-smoker";
-                case SmokingStatus.NonSmoker:
+                case SmokingStatus.NeverSmoked:
                     return "never smoked";
-                case SmokingStatus.NotSet:
+                case SmokingStatus.Undefined:
                 default:
                     return null;
             }
@@ -332,7 +332,7 @@ namespace OpenHrMessage
 
         public static OpenHR001Observation ObservationFromEpisode(Episodicity episode)
         {
-            if (episode == Episodicity.NotSet)
+            if (episode == Episodicity.Undefined)
             {
                 return null;
             }
@@ -459,11 +459,11 @@ namespace OpenHrMessage
             {
                 case Episodicity.First:
                     return vocEpisodicity.FIRST;
-                case Episodicity.New:
+                case Episodicity.NewEvent:
                     return vocEpisodicity.NEW;
-                case Episodicity.Evolving:
+                case Episodicity.Continuing:
                     return vocEpisodicity.EVO;
-                case Episodicity.NotSet:
+                case Episodicity.Undefined:
                 default:
                     return vocEpisodicity.NONE;
             }
@@ -475,7 +475,7 @@ namespace OpenHrMessage
             {
                 return null;
             }
-            if (startTime.Precision != DatePrecision.DateTime || endTime.Precision != DatePrecision.DateTime)
+            if (startTime.Precision != DatePrecision.Time || endTime.Precision != DatePrecision.Time)
             {
                 return null;
             }

@@ -330,7 +330,7 @@ namespace OpenHrMessage
 
         private static ReadCodedItem ReadCodeFromSmokingType(ISmoking smoking)
         {
-            if (smoking.Status == SmokingStatus.NonSmoker || smoking.Amount == 0)
+            if (smoking.Status == SmokingStatus.NeverSmoked || smoking.Amount == 0)
             {
                 return null;
             }
@@ -341,7 +341,7 @@ namespace OpenHrMessage
                     return ReadCodedItem.Create("137Y.00", "Cigar consumption");
                 case SmokingType.Cigarette:
                     return ReadCodedItem.Create("137X.00", "Cigarette consumption");
-                case SmokingType.Pipe:
+                case SmokingType.Tobacco:
                     return ReadCodedItem.Create("137a.00", "Pipe tobacco consumption");
             }
 

@@ -386,7 +386,7 @@ namespace OpenHrMessage {
                 birthDate = person.DateOfBirth,
                 sex = ConvertGender(person.Gender),
                 birthDateSpecified = person.DateOfBirth != DateTime.MinValue,
-                sexSpecified = person.Gender != PatientGateway.GenderType.NotSpecified
+                sexSpecified = person.Gender != PatientGateway.GenderType.Unknown
             });
 
             return personGuid;

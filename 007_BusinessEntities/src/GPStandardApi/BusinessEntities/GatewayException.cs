@@ -19,6 +19,14 @@ namespace PatientGateway
     }
 
     /// <summary>
+    /// A request to the gateway's service failed before it gave an answer
+    /// </summary>
+    public class GatewayRequestException : GatewayException
+    {
+        public GatewayRequestException( string message, Exception innerException ) : base( message, innerException ) { }
+    }
+
+    /// <summary>
     /// inherits from InvalidOperationException
     /// used to throw meaningful exception when models does not transform correctly
     /// into service specific data contracts
