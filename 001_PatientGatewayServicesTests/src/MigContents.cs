@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using TorsaVo.ServiceReference;
 using PatientGateway;
 
@@ -57,7 +58,7 @@ namespace TorsaVo
 
         public Content FindPatient(string surname, string forename, DateTime dateOfBirth, string postcode, bool soundex)
         {
-            var dateString = dateOfBirth == DateTime.MinValue ? null : dateOfBirth.ToString("dd-MMM-yyyy");
+            var dateString = dateOfBirth == DateTime.MinValue ? null : dateOfBirth.ToString("dd-MMM-yyyy", CultureInfo.InvariantCulture);
 
             return new Content
             {

@@ -10,7 +10,7 @@ namespace TorsaVo
 
         public override OpenHrHeading OpenHrHeading
         {
-            get { return OpenHrHeading.Height; }
+            get { return OpenHrHeading.Examination; }
         }
 
         public double Height { get; private set; }

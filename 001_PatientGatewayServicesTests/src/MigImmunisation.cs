@@ -12,7 +12,7 @@ namespace TorsaVo
 
         public override OpenHrHeading OpenHrHeading
         {
-            get { return OpenHrHeading.Immunisations; }
+            get { return OpenHrHeading.Intervention; }
         }
 
         public string Immunisation { get; private set; }
@@ -44,7 +44,7 @@ namespace TorsaVo
         protected MigImmunisation(resultsEntity entity)
             : base(entity)
         {
-            Group = DisplayGroup.Immunisations;
+            Group = DisplayGroup.Procedures;
             Immunisation = GetStringAttribute(entity, "immstype");
             Stage = GetStringAttribute(entity, "stage");
             Status = GetStringAttribute(entity, "status");

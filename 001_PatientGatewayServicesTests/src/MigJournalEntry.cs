@@ -15,7 +15,7 @@ namespace TorsaVo
         public MigJournalEntry(resultsEntity entity)
             : base(entity)
         {
-            Group = DisplayGroup.Observations;
+            Group = DisplayGroup.JournalView;
         }
 
         public static MigJournalEntry Create(resultsEntity entity)

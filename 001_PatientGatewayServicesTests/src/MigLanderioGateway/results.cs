@@ -119,4 +119,85 @@ namespace TorsaVo
             }
         }
     }
+
+    [GeneratedCodeAttribute("xsd", "4.0.30319.17929")]
+    [SerializableAttribute()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(AnonymousType = true)]
+    public class resultsAttr
+    {
+
+        private string nameField;
+
+        private string valueField;
+
+        [XmlAttributeAttribute()]
+        public string name
+        {
+            get
+            {
+                return this.nameField;
+            }
+            set
+            {
+                this.nameField = value;
+            }
+        }
+
+        [XmlTextAttribute()]
+        public string Value
+        {
+            get
+            {
+                return this.valueField;
+            }
+            set
+            {
+                this.valueField = value;
+            }
+        }
+    }
+
+    [GeneratedCodeAttribute("xsd", "4.0.30319.17929")]
+    [SerializableAttribute()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(AnonymousType = true)]
+    public class resultsAddressAttr : resultsAttr
+    {
+    }
+
+    [GeneratedCodeAttribute("xsd", "4.0.30319.17929")]
+    [SerializableAttribute()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(AnonymousType = true)]
+    public class resultsContactAttr : resultsAttr
+    {
+    }
+
+    [GeneratedCodeAttribute("xsd", "4.0.30319.17929")]
+    [SerializableAttribute()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(AnonymousType = true)]
+    public class resultsEntityAttr : resultsAttr
+    {
+
+        private string precisionField;
+
+        [XmlAttributeAttribute()]
+        public string precision
+        {
+            get
+            {
+                return this.precisionField;
+            }
+            set
+            {
+                this.precisionField = value;
+            }
+        }
+    }
 }

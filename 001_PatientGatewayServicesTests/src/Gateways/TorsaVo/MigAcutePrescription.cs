@@ -15,7 +15,7 @@ namespace TorsaVo
         protected MigAcutePrescription(resultsEntity entity)
             : base(entity)
         {
-            Group = DisplayGroup.AcutePrescription;
+            Group = DisplayGroup.Medication;
         }
 
         public static MigAcutePrescription Create(DrugCodedItem drug, DrugArgs drugArgs)

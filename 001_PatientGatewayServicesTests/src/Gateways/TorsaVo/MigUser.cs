@@ -14,6 +14,7 @@ namespace TorsaVo
             var mig = new MigUser
             {
                 SystemIdentity = user.SystemIdentity,
+                SystemType = user.SystemType,
                 UserName = user.UserName,
                 Password = user.Password,
                 Title = user.Title,

@@ -44,7 +44,7 @@ namespace TorsaVo
             if (value.StartsWith("ALLERGY"))
                 return AllergyReaction.Allergy;
             if (value.StartsWith("ADVERSE"))
-                return AllergyReaction.AdverseReaction;
+                return AllergyReaction.AdverseEffect;
             return value.StartsWith("INTOLERANCE") ? AllergyReaction.Intolerance : AllergyReaction.Undefined;
         }
 
@@ -61,7 +61,7 @@ namespace TorsaVo
                 return AllergySeverity.Severe;
             if (value.StartsWith("VERY"))
                 return AllergySeverity.VerySevere;
-            return value.StartsWith("POTENTIALLY") ? AllergySeverity.PotentiallyLifeThreatening : AllergySeverity.Unknown;
+            return value.StartsWith("POTENTIALLY") ? AllergySeverity.PotentiallyFatal : AllergySeverity.Undefined;
         }
 
         private static AllergyCertainty GetCertainty(string value)
@@ -87,7 +87,7 @@ namespace TorsaVo
             if (this.Reaction == AllergyReaction.Undefined)
                 throw new ArgumentException("Allergy reaction must be provided");
 
-            if (this.Severity == AllergySeverity.Unknown)
+            if (this.Severity == AllergySeverity.Undefined)
                 throw new ArgumentException("Allergy severity must be provided");
 
             if (this.Certainty == AllergyCertainty.Undefined)

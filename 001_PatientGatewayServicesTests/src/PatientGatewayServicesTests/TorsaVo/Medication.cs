@@ -10,7 +10,7 @@ namespace TorsaVo
 
     public abstract class Medication : MigEntry, IMedication
     {
-        public override OpenHrHeading OpenHrHeading { get { return OpenHrHeading.Medication; } }
+        public override OpenHrHeading OpenHrHeading { get { return OpenHrHeading.Intervention; } }
         public string ParentTag { get { return "Journal:Medication"; } }
         public DrugCodedItem Drug { get; private set; }
         public string Form { get; private set; }

@@ -15,7 +15,7 @@ namespace TorsaVo
     {
         public const string ExpectedTag = "Journal:Lifestyle/Alcohol";
 
-        public override OpenHrHeading OpenHrHeading => OpenHrHeading.Other;
+        public override OpenHrHeading OpenHrHeading => OpenHrHeading.Examination;
 
         public AlcoholStatus Status { get; private set; }
         public int AlcoholUnits { get; private set; }
@@ -28,13 +28,13 @@ namespace TorsaVo
             this.Status = status;
             this.AlcoholUnits = alcoholUnits;
 
-            if (this.Status == AlcoholStatus.Unknown)
+            if (this.Status == AlcoholStatus.Undefined)
                 this.Status = this.SetStatusFromReadCode();
         }
 
         protected MigAlcohol(resultsEntity entity) : base(entity)
         {
-            this.Group = DisplayGroup.Observations;
+            this.Group = DisplayGroup.JournalView;
             this.Status = GetAlcoholStatus(entity);
             this.AlcoholUnits = MigEntry.GetIntegerAttribute(entity, "units");
             this.Started = MigEntry.GetFlexibleDateAttribute(entity, "startdrink");
@@ -46,10 +46,10 @@ namespace TorsaVo
         {
             string status = MigEntry.GetStringAttribute(entity, "drinker").ToUpperInvariant();
             if (status.StartsWith("CURRENT"))
-                return AlcoholStatus.Current;
+                return AlcoholStatus.Drinker;
             if (status.StartsWith("LIFE"))
-                return AlcoholStatus.TeeToTaller;
-            return status.StartsWith("EX") ? AlcoholStatus.Ex : AlcoholStatus.Unknown;
+                return AlcoholStatus.TeeTotaller;
+            return status.StartsWith("EX") ? AlcoholStatus.ExDrinker : AlcoholStatus.Undefined;
         }
 
 
@@ -74,22 +74,22 @@ namespace TorsaVo
         private AlcoholStatus SetStatusFromReadCode()
         {
             if (this.ReadCode == null)
-                return AlcoholStatus.Unknown;
+                return AlcoholStatus.Undefined;
 
             if (this.ReadCode.Code.StartsWith("1361"))
-                return AlcoholStatus.TeeToTaller;
-            return this.ReadCode.Code.StartsWith("1367") ? AlcoholStatus.Ex : AlcoholStatus.Current;
+                return AlcoholStatus.TeeTotaller;
+            return this.ReadCode.Code.StartsWith("1367") ? AlcoholStatus.ExDrinker : AlcoholStatus.Drinker;
         }
 
         private static ReadCodedItem ReadCodeFromStatus(AlcoholStatus status)
         {
             switch (status)
             {
-                case AlcoholStatus.Current:
+                case AlcoholStatus.Drinker:
                     return ReadCodedItem.Create("136..00", "Alcohol consumption");
-                case AlcoholStatus.Ex:
+                case AlcoholStatus.ExDrinker:
                     return ReadCodedItem.Create("1367.00", "Stopped drinking alcohol");
-                case AlcoholStatus.TeeToTaller:
+                case AlcoholStatus.TeeTotaller:
                     return ReadCodedItem.Create("1361.00", "Teetotaller");
                 default:
                     return null;
@@ -100,7 +100,7 @@ namespace TorsaVo
         {
             base.ValidateValues();
 
-            if (this.Status == AlcoholStatus.Unknown)
+            if (this.Status == AlcoholStatus.Undefined)
                 throw new ArgumentException("Alcohol status must be provided");
 
             if (this.AlcoholUnits < 0 || this.AlcoholUnits > 999)

@@ -15,7 +15,7 @@ namespace TorsaVo
     {
         public const string ExpectedTag = "Journal:Examinations/Blood Pressure";
 
-        public override OpenHrHeading OpenHrHeading => OpenHrHeading.Other;
+        public override OpenHrHeading OpenHrHeading => OpenHrHeading.Examination;
         public int Systolic { get; private set; }
         public int Diastolic { get; private set; }
         public Position Position { get; set; }
@@ -81,8 +81,8 @@ namespace TorsaVo
             if (position.StartsWith("SIT"))
                 return Position.Sitting;
             if (position.StartsWith("LYING"))
-                return Position.Recumbent;
-            return position.StartsWith("STAND") ? Position.Recumbent : Position.Unknown;
+                return Position.Lying;
+            return position.StartsWith("STAND") ? Position.Standing : Position.Other;
         }
 
         private static Laterality GetLaterality(string laterality)
@@ -97,7 +97,7 @@ namespace TorsaVo
                 return Laterality.Midline;
             if (laterality.StartsWith("BILATERAL"))
                 return Laterality.Bilateral;
-            return laterality.StartsWith("INDETERMINATE") ? Laterality.Indeterminate : Laterality.Unknown;
+            return laterality.StartsWith("INDETERMINATE") ? Laterality.Indeterminate : Laterality.Other;
         }
     }
 }

@@ -28,7 +28,7 @@ namespace TorsaVo
         protected MigDiagnosis(resultsEntity entity)
             : base(entity)
         {
-            this.Group = DisplayGroup.Notification;
+            this.Group = DisplayGroup.Diagnoses;
         }
 
         public static MigDiagnosis Create(resultsEntity entity)

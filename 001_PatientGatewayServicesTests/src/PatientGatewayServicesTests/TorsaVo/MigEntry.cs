@@ -17,7 +17,7 @@ namespace TorsaVo
     /// </summary>
     public abstract class MigEntry : IEntry
     {
-        public virtual OpenHrHeading OpenHrHeading { get { return OpenHrHeading.Invalid; } }
+        public virtual OpenHrHeading OpenHrHeading { get { return OpenHrHeading.Unknown; } }
         public DisplayGroup Group { get; protected set; }
 
         public string Tag { get; private set; }
@@ -82,7 +82,7 @@ namespace TorsaVo
         {
             var value = GetAttribute(entity, attr);
             double d;
-            if (value == null || !double.TryParse(value.Value, out d))
+            if (value == null || !double.TryParse(value.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out d))
                 return 0;
             return d;
         }
@@ -106,7 +106,7 @@ namespace TorsaVo
         private static DateTime ConvertXmlDateTime(string dateStr)
         {
             DateTime value;
-            return DateTime.TryParseExact(dateStr, "s", null, DateTimeStyles.None, out value) ? value : DateTime.MinValue;
+            return DateTime.TryParseExact(dateStr, "s", CultureInfo.InvariantCulture, DateTimeStyles.None, out value) ? value : DateTime.MinValue;
         }
 
         protected static ReadCodedItem LookupItemInReadCodeMap(string mapName, string searchString)

@@ -82,14 +82,14 @@ namespace TorsaVo
         private static DateTime DateFromString(string dateStr)
         {
             DateTime result;
-            DateTime.TryParseExact(dateStr, "dd-MM-yyyy", null, DateTimeStyles.None, out result);
+            DateTime.TryParseExact(dateStr, "dd-MM-yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out result);
             return result;
         }
 
         private static DateTime ConvertXmlDateTime(string dateStr)
         {
             DateTime result;
-            DateTime.TryParseExact(dateStr, "s", null, DateTimeStyles.None, out result);
+            DateTime.TryParseExact(dateStr, "s", CultureInfo.InvariantCulture, DateTimeStyles.None, out result);
             return result;
         }
 

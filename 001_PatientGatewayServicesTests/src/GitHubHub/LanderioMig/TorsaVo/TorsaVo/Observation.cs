@@ -24,7 +24,7 @@ namespace TorsaVo
         {
             if (episode == string.Empty)
             {
-                return Episodicity.None;
+                return Episodicity.Undefined;
             }
             if (episode.StartsWith("FIRST"))
             {
@@ -32,9 +32,9 @@ namespace TorsaVo
             }
             if (episode.StartsWith("NEW"))
             {
-                return Episodicity.New;
+                return Episodicity.NewEvent;
             }
-            return (episode.StartsWith("CONTINU")) ? Episodicity.Continuing : Episodicity.Unspecified;
+            return (episode.StartsWith("CONTINU")) ? Episodicity.Continuing : Episodicity.Other;
         }
 
         protected static decimal ConvertToDecimal(double value, int decimals = 2)
