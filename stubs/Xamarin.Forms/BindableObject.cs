@@ -78,7 +78,7 @@ namespace Xamarin.Forms
     public abstract class BindableObject : INotifyPropertyChanged
     {
         public static readonly BindableProperty BindingContextProperty = BindableProperty.Create(nameof(BindingContext), typeof(object),
-            typeof(BindableObject), null, propertyChanged: (b, o, n) => b.OnBindingContextChanged());
+            typeof(BindableObject), null, propertyChanged: (b, o, n) => b.BindingContextChangedCore());
 
         class Slot
         {
@@ -129,17 +129,19 @@ namespace Xamarin.Forms
 
         public void SetValue(BindableProperty property, object value)
         {
-            Slot slot = GetSlot(property, true);
-            BindingExpression binding = slot.Binding;
+            BindingExpression binding = GetSlot(property, true).Binding;
             if (binding != null && binding.Mode != BindingMode.TwoWay && binding.Mode != BindingMode.OneWayToSource)
             {
                 RemoveBinding(property);
             }
+            SetValueFromRenderer(property, value);
+        }
+
+        // A value the control or the platform gives: the property keeps its binding, which passes the value on to its source.
+        internal void SetValueFromRenderer(BindableProperty property, object value)
+        {
             SetValueCore(property, value, true);
-            if (binding != null && slot.Binding == binding)
-            {
-                binding.UpdateSource();
-            }
+            GetSlot(property, true).Binding?.UpdateSource();
         }
 
         internal void SetValueCore(BindableProperty property, object value, bool markSet)
@@ -206,11 +208,6 @@ namespace Xamarin.Forms
             }
         }
 
-        internal BindingBase GetBinding(BindableProperty property)
-        {
-            return slots.TryGetValue(property, out Slot slot) ? slot.Binding?.Binding : null;
-        }
-
         public static void SetInheritedBindingContext(BindableObject bindable, object value)
         {
             Slot slot = bindable.GetSlot(BindingContextProperty, true);
@@ -228,11 +225,12 @@ namespace Xamarin.Forms
             {
                 bindable.OnPropertyChanging(nameof(BindingContext));
                 bindable.OnPropertyChanged(nameof(BindingContext));
-                bindable.OnBindingContextChanged();
+                bindable.BindingContextChangedCore();
             }
         }
 
-        protected virtual void OnBindingContextChanged()
+        // The own bindings follow the new context first, then the children (Element) and the event.
+        void BindingContextChangedCore()
         {
             object context = BindingContext;
             foreach (KeyValuePair<BindableProperty, Slot> pair in new List<KeyValuePair<BindableProperty, Slot>>(slots))
@@ -242,6 +240,11 @@ namespace Xamarin.Forms
                     pair.Value.Binding?.Apply(context);
                 }
             }
+            OnBindingContextChanged();
+        }
+
+        protected virtual void OnBindingContextChanged()
+        {
             BindingContextChanged?.Invoke(this, EventArgs.Empty);
         }
 

@@ -96,7 +96,8 @@ namespace Xamarin.Forms
         {
         }
 
-        internal void AddLogicalChild(Element child)
+        // A control that holds other elements makes them its logical children: they take its BindingContext.
+        protected internal void AddLogicalChild(Element child)
         {
             if (child != null)
             {
@@ -105,7 +106,7 @@ namespace Xamarin.Forms
             }
         }
 
-        internal void RemoveLogicalChild(Element child)
+        protected internal void RemoveLogicalChild(Element child)
         {
             if (child != null && logicalChildren.Remove(child) && child.Parent == this)
             {
@@ -113,7 +114,7 @@ namespace Xamarin.Forms
             }
         }
 
-        internal void ReplaceLogicalChild(object oldValue, object newValue)
+        protected internal void ReplaceLogicalChild(object oldValue, object newValue)
         {
             RemoveLogicalChild(oldValue as Element);
             AddLogicalChild(newValue as Element);

@@ -250,7 +250,7 @@ namespace Xamarin.Forms
         {
             if (SelectionMode != ListViewSelectionMode.None)
             {
-                SelectedItem = item;
+                SetValueFromRenderer(SelectedItemProperty, item);
             }
             ItemTapped?.Invoke(this, new ItemTappedEventArgs(null, item, IndexOf(item)));
         }

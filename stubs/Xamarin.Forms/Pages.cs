@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Runtime.Serialization;
 using System.Threading.Tasks;
 using System.Xml;
@@ -282,9 +281,8 @@ namespace Xamarin.Forms
 
         internal List<Page> Modals { get; } = new List<Page>();
 
-        // Where Properties are kept between runs of the app.
-        static string PropertiesFile => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData),
-            Assembly.GetEntryAssembly()?.GetName().Name ?? "Xamarin.Forms", "PropertyStore.forms");
+        // Where Properties are kept between runs of the app: beside the program, as its own data folder on a device.
+        static string PropertiesFile => Path.Combine(AppContext.BaseDirectory, "PropertyStore.forms");
 
         static DataContractSerializer Serializer => new DataContractSerializer(typeof(Dictionary<string, object>));
 
@@ -311,7 +309,6 @@ namespace Xamarin.Forms
         {
             lock (Properties)
             {
-                Directory.CreateDirectory(Path.GetDirectoryName(PropertiesFile));
                 using (XmlWriter writer = XmlWriter.Create(PropertiesFile))
                 {
                     Serializer.WriteObject(writer, properties);

@@ -26,8 +26,7 @@ namespace Xamarin.Forms
             }
             if (value == null)
             {
-                result = type.IsValueType && Nullable.GetUnderlyingType(type) == null ? Activator.CreateInstance(type) : null;
-                return true;
+                return !type.IsValueType || Nullable.GetUnderlyingType(type) != null;
             }
             type = Nullable.GetUnderlyingType(type) ?? type;
             if (value is string text)

@@ -291,7 +291,7 @@ namespace Xamarin.Forms
             coerceValue: (b, v) => Math.Min(((Picker)b).Items.Count - 1, Math.Max(-1, (int)v)),
             propertyChanged: (b, o, n) => ((Picker)b).OnSelectedIndexChanged());
         public static readonly BindableProperty SelectedItemProperty = BindableProperty.Create(nameof(SelectedItem), typeof(object), typeof(Picker), null, BindingMode.TwoWay,
-            propertyChanged: (b, o, n) => ((Picker)b).SelectedIndex = ((Picker)b).IndexOf(n));
+            propertyChanged: (b, o, n) => b.SetValueFromRenderer(SelectedIndexProperty, ((Picker)b).IndexOf(n)));
 
         public string Title { get => (string)GetValue(TitleProperty); set => SetValue(TitleProperty, value); }
         public IList ItemsSource { get => (IList)GetValue(ItemsSourceProperty); set => SetValue(ItemsSourceProperty, value); }
@@ -318,14 +318,13 @@ namespace Xamarin.Forms
                 object shown = ItemDisplayBinding is Binding binding ? new BindingExpression(null, null, binding).Evaluate(item) : item;
                 Items.Add(shown?.ToString());
             }
-            SelectedIndex = IndexOf(SelectedItem);
-            OnSelectedIndexChanged();
+            SetValueFromRenderer(SelectedIndexProperty, IndexOf(SelectedItem));
         }
 
         void OnSelectedIndexChanged()
         {
             int index = SelectedIndex;
-            SelectedItem = index < 0 ? null : ItemsSource != null ? ItemsSource[index] : Items[index];
+            SetValueFromRenderer(SelectedItemProperty, index < 0 ? null : ItemsSource != null ? ItemsSource[index] : Items[index]);
             SelectedIndexChanged?.Invoke(this, EventArgs.Empty);
         }
     }

@@ -185,7 +185,8 @@ namespace Xamarin.Forms.Xaml
             object value = Device.RuntimePlatform == Device.Android ? Android : Device.RuntimePlatform == Device.iOS ? iOS : null;
             object property = ((IProvideValueTarget)serviceProvider.GetService(typeof(IProvideValueTarget))).TargetProperty;
             Type type = (property as BindableProperty)?.ReturnType ?? (property as PropertyInfo)?.PropertyType;
-            return TypeConversion.ConvertTo(value ?? Default, type);
+            value = value ?? Default;
+            return value == null && type.IsValueType ? Activator.CreateInstance(type) : TypeConversion.ConvertTo(value, type);
         }
     }
 }
