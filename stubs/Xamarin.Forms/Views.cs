@@ -4,7 +4,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Collections.ObjectModel;
+using System.Collections.Specialized;
 using System.Windows.Input;
 
 namespace Xamarin.Forms
@@ -286,7 +286,7 @@ namespace Xamarin.Forms
     {
         public static readonly BindableProperty TitleProperty = BindableProperty.Create(nameof(Title), typeof(string), typeof(Picker));
         public static readonly BindableProperty ItemsSourceProperty = BindableProperty.Create(nameof(ItemsSource), typeof(IList), typeof(Picker), null,
-            propertyChanged: (b, o, n) => ((Picker)b).ResetItems());
+            propertyChanged: (b, o, n) => ((Picker)b).OnItemsSourceChanged(o, n));
         public static readonly BindableProperty SelectedIndexProperty = BindableProperty.Create(nameof(SelectedIndex), typeof(int), typeof(Picker), -1, BindingMode.TwoWay,
             coerceValue: (b, v) => Math.Min(((Picker)b).Items.Count - 1, Math.Max(-1, (int)v)),
             propertyChanged: (b, o, n) => ((Picker)b).OnSelectedIndexChanged());
@@ -308,6 +308,24 @@ namespace Xamarin.Forms
         int IndexOf(object item)
         {
             return ItemsSource != null ? ItemsSource.IndexOf(item) : Items.IndexOf(item as string);
+        }
+
+        void OnItemsSourceChanged(object oldSource, object newSource)
+        {
+            if (oldSource is INotifyCollectionChanged oldCollection)
+            {
+                oldCollection.CollectionChanged -= ItemsSourceCollectionChanged;
+            }
+            if (newSource is INotifyCollectionChanged newCollection)
+            {
+                newCollection.CollectionChanged += ItemsSourceCollectionChanged;
+            }
+            ResetItems();
+        }
+
+        void ItemsSourceCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            ResetItems();
         }
 
         void ResetItems()

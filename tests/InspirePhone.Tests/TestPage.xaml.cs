@@ -18,6 +18,7 @@ namespace InspirePhone.Tests
         public Label FirstRow => firstRow;
         public ListView RowList => rowList;
         public Button AddButton => addButton;
+        public Picker Filter => filter;
 
         void OnAddClicked(object sender, EventArgs e)
         {

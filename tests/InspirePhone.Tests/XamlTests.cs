@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Globalization;
@@ -13,11 +14,13 @@ namespace InspirePhone.Tests
     {
         string name;
         int count;
+        object selectedFilter;
 
         public event PropertyChangedEventHandler PropertyChanged;
 
         public string Title => "Test";
         public ObservableCollection<string> Rows { get; } = new ObservableCollection<string>();
+        public ObservableCollection<KeyValuePair<int, string>> Filters { get; } = new ObservableCollection<KeyValuePair<int, string>>();
         public Command AddCommand { get; }
 
         public TestViewModel()
@@ -35,6 +38,12 @@ namespace InspirePhone.Tests
         {
             get => count;
             set { count = value; Raise(); AddCommand.ChangeCanExecute(); }
+        }
+
+        public object SelectedFilter
+        {
+            get => selectedFilter;
+            set { selectedFilter = value; Raise(); }
         }
 
         void Raise([CallerMemberName] string property = null) => PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(property));
@@ -115,6 +124,19 @@ namespace InspirePhone.Tests
 
             viewModel.Rows[0] = "#Other";
             Assert.Equal("#Other", page.FirstRow.Text);
+        }
+
+        [Fact]
+        public void PickerShowsItemsByDisplayBindingAndSelectsBothWays()
+        {
+            viewModel.Filters.Add(new KeyValuePair<int, string>(1, "All"));
+            viewModel.Filters.Add(new KeyValuePair<int, string>(2, "Mine"));
+            Assert.Equal(new[] { "All", "Mine" }, page.Filter.Items);
+
+            page.Filter.SelectedIndex = 1;
+            Assert.Equal(viewModel.Filters[1], viewModel.SelectedFilter);
+            viewModel.SelectedFilter = viewModel.Filters[0];
+            Assert.Equal(0, page.Filter.SelectedIndex);
         }
 
         [Fact]
