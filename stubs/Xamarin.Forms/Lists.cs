@@ -178,7 +178,10 @@ namespace Xamarin.Forms
                 {
                     if (IsGroupingEnabled)
                     {
-                        rows.Add(CellFor(item, GroupHeaderTemplate));
+                        if (GroupHeaderTemplate != null)
+                        {
+                            rows.Add(CellFor(item, GroupHeaderTemplate));
+                        }
                         foreach (object child in (IEnumerable)item)
                         {
                             rows.Add(CellFor(child, ItemTemplate));
@@ -189,19 +192,22 @@ namespace Xamarin.Forms
                         rows.Add(CellFor(item, ItemTemplate));
                     }
                 }
-                rows.RemoveAll(c => c == null);
                 return rows;
             }
         }
 
         Cell CellFor(object item, DataTemplate template)
         {
-            if (!cells.TryGetValue(item, out Cell cell))
+            Cell cell = null;
+            if (item == null || !cells.TryGetValue(item, out cell))
             {
                 cell = template == null ? new ViewCell { View = new Label { Text = item?.ToString() } } : (Cell)template.CreateContent(item, this);
                 cell.BindingContext = item;
                 cell.Parent = this;
-                cells[item] = cell;
+                if (item != null)
+                {
+                    cells[item] = cell;
+                }
             }
             return cell;
         }
