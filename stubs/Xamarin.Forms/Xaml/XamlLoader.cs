@@ -229,7 +229,9 @@ namespace Xamarin.Forms.Xaml
             {
                 string[] parts = uri.Substring("clr-namespace:".Length).Split(';');
                 string assemblyName = parts.Skip(1).FirstOrDefault(p => p.StartsWith("assembly="))?.Substring("assembly=".Length);
-                IEnumerable<Assembly> assemblies = new[] { context.Assembly }.Concat(AppDomain.CurrentDomain.GetAssemblies());
+                // The named assembly, else the XAML's own, those loaded, and those the XAML's assembly references.
+                IEnumerable<Assembly> assemblies = new[] { context.Assembly }.Concat(AppDomain.CurrentDomain.GetAssemblies())
+                    .Concat(context.Assembly.GetReferencedAssemblies().Select(n => TryLoad(n.FullName)));
                 if (assemblyName != null)
                 {
                     assemblies = new[] { TryLoad(assemblyName) }.Concat(assemblies);
