@@ -130,12 +130,12 @@ namespace Xamarin.Forms
         }
     }
 
-    // A collection whose items are the owner's logical children.
+    // A collection whose items are the owner's logical children (the controls of the other libraries' stand-ins use it too).
     public class ElementCollection<T> : ObservableCollection<T> where T : class
     {
         readonly Element owner;
 
-        internal ElementCollection(Element owner)
+        public ElementCollection(Element owner)
         {
             this.owner = owner;
         }
