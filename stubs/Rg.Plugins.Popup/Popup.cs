@@ -13,8 +13,8 @@ namespace Rg.Plugins.Popup
 {
     public static class Popup
     {
-        // Sets up the renderers on a device (an Android Context and Bundle): there is nothing to set up here.
-        public static void Init(object context, object bundle)
+        // Sets up the renderers on the device: there is nothing to set up here.
+        public static void Init(Android.Content.Context context, Android.OS.Bundle bundle)
         {
         }
     }

@@ -6,8 +6,46 @@ namespace InspirePhone.Droid
 	public partial class Resource
 	{
 
+		public partial class Drawable
+		{
+			
+			// aapt resource value: 0x7f020000
+			public const int downarrow = 2130837504;
+			
+			static Drawable()
+			{
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Drawable()
+			{
+			}
+		}
+		
+		public partial class Layout
+		{
+			
+			// aapt resource value: 0x7f030000
+			public const int Tabbar = 2130903040;
+			
+			// aapt resource value: 0x7f030001
+			public const int Toolbar = 2130903041;
+			
+			static Layout()
+			{
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Layout()
+			{
+			}
+		}
+		
 		public partial class Style
 		{
+			
+			// aapt resource value: 0x7f0b0000
+			public const int MainTheme = 2131427328;
 			
 			static Style()
 			{
