@@ -116,8 +116,13 @@ namespace InspireHost
                 target.Text = Summary(from);
                 if (target.Text.Length == 0)
                 {
-                    target.Text = ((element as Image)?.Source ?? (element as CachedImage)?.Source)?.ToString() ?? element.GetType().Name;
-                    screen.Lines[line] += " " + target.Text;
+                    // A tapped area with nothing written in it is named by what it lies over in its grid, else by its image.
+                    var covered = (element.Parent as Grid)?.Children.Where(c => c != element && Overlap(c, element, Grid.RowProperty, Grid.RowSpanProperty)
+                        && Overlap(c, element, Grid.ColumnProperty, Grid.ColumnSpanProperty)).ToList() ?? new List<View>();
+                    target.Text = Describe(covered, false);
+                    target.Text = target.Text.Length > 0 ? target.Text : Describe(new[] { element }, true);
+                    target.Text = target.Text.Length > 0 ? target.Text : Describe(covered, true);
+                    screen.Lines[line] += " " + (target.Text.Length > 0 ? target.Text : element.GetType().Name);
                 }
             }
             else
@@ -349,6 +354,20 @@ namespace InspireHost
                     Line($"{appointment.StartDate:yyyy-MM-dd HH:mm} {appointment.Title} {appointment.Detail}");
                 }
             });
+        }
+
+        static bool Overlap(BindableObject a, BindableObject b, BindableProperty start, BindableProperty span)
+        {
+            int aStart = (int)a.GetValue(start), bStart = (int)b.GetValue(start);
+            return aStart < bStart + (int)b.GetValue(span) && bStart < aStart + (int)a.GetValue(span);
+        }
+
+        // The text written in the visible elements, or the names of their images.
+        static string Describe(IEnumerable<Element> elements, bool images)
+        {
+            return string.Join(" ", elements.Where(e => !(e is VisualElement visual) || visual.IsVisible).Select(e =>
+                (images ? ((e as Image)?.Source ?? (e as CachedImage)?.Source)?.ToString() : (e as Label)?.Text ?? (e as Button)?.Text)
+                ?? Describe(e.LogicalChildren, images)).Where(d => d.Length > 0));
         }
 
         static string Point(CartesianSeries series, object point)
