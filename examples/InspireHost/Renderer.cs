@@ -131,7 +131,20 @@ namespace InspireHost
             }
         }
 
+        // What fails to draw (on a device, the app would stop) is shown in its place.
         void Content(Element element, bool first)
+        {
+            try
+            {
+                Draw(element, first);
+            }
+            catch (Exception e)
+            {
+                Line($"!! {element.GetType().Name} can't be drawn: {e.GetType().Name}: {e.Message}");
+            }
+        }
+
+        void Draw(Element element, bool first)
         {
             switch (element)
             {
@@ -366,7 +379,7 @@ namespace InspireHost
         static string Describe(IEnumerable<Element> elements, bool images)
         {
             return string.Join(" ", elements.Where(e => !(e is VisualElement visual) || visual.IsVisible).Select(e =>
-                (images ? ((e as Image)?.Source ?? (e as CachedImage)?.Source)?.ToString() : (e as Label)?.Text ?? (e as Button)?.Text)
+                (images ? ((e as Image)?.Source ?? (e as CachedImage)?.Source)?.ToString() : (e as Label)?.FormattedText?.ToString() ?? (e as Label)?.Text ?? (e as Button)?.Text)
                 ?? Describe(e.LogicalChildren, images)).Where(d => d.Length > 0));
         }
 
