@@ -179,18 +179,22 @@ namespace Prism.Navigation
                     throw new ArgumentException($"No page to navigate to in '{name}'");
                 }
 
+                if (current == null)
+                {
+                    // A path from the root replaces the main page, and closes the modal pages over it (before the new
+                    // pages are told, so that a page they open at once stays open).
+                    INavigation navigation = pages[0].Page.Navigation;
+                    while (navigation.ModalStack.Count > 0)
+                    {
+                        await navigation.PopModalAsync(false);
+                    }
+                }
                 foreach (var page in pages)
                 {
                     Invoke<INavigatingAware>(page.Page, aware => aware.OnNavigatingTo(page.Parameters));
                 }
                 if (current == null)
                 {
-                    // A path from the root replaces the main page, and closes the modal pages over it.
-                    INavigation navigation = pages[0].Page.Navigation;
-                    while (navigation.ModalStack.Count > 0)
-                    {
-                        await navigation.PopModalAsync(false);
-                    }
                     App.MainPage = pages[0].Page;
                 }
                 else
@@ -291,7 +295,8 @@ namespace Prism.Navigation
             Page target = ((IPageAware)navigationService).Page;
             Page main = Application.Current.MainPage;
             var segments = new List<string>();
-            foreach (Page root in new[] { main }.Concat(main.Navigation.ModalStack))
+            // While the app makes its first page (no main page yet), the modal pages are the only roots.
+            foreach (Page root in new[] { main }.Concat(target.Navigation.ModalStack).Where(root => root != null))
             {
                 string modal = root == main ? "" : $"?{PageNavigationService.UseModalNavigationKey}=true";
                 foreach (Page page in root is NavigationPage ? new[] { root }.Concat(root.Navigation.NavigationStack) : new[] { root })
