@@ -1,4 +1,3 @@
-using InspirePhone.Extensions;
 using InspirePhone.Interfaces;
 using InspirePhone.Models;
 using InspireShared.SimsModels;

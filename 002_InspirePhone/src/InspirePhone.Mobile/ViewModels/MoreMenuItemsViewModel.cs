@@ -1,5 +1,5 @@
 using System.Threading.Tasks;
-using InspirePhone.Controls.TabBar;
+using static InspirePhone.Controls.TabBar;
 using InspirePhone.Helpers;
 using InspirePhone.Interfaces;
 using InspirePhone.Models;

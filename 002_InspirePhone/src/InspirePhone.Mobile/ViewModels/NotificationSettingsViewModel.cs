@@ -1,7 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using InspirePhone.Controls.TabBar;
+using static InspirePhone.Controls.TabBar;
 using InspirePhone.Helpers;
 using InspirePhone.Interfaces;
 using InspireShared.SimsModels;

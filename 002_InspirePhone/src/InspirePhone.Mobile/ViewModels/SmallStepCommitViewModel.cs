@@ -10,7 +10,7 @@ using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using InspireShared.CentaurModels;
 using System;
-using InspirePhone.Controls.TabBar;
+using static InspirePhone.Controls.TabBar;
 
 namespace InspirePhone.ViewModels
 {

@@ -11,7 +11,7 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using Xamarin.Forms;
 using Application = Xamarin.Forms.Application;
-using InspirePhone.Controls.TabBar;
+using static InspirePhone.Controls.TabBar;
 
 namespace InspirePhone.ViewModels
 {

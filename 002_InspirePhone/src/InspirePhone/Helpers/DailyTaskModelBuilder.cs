@@ -8,7 +8,6 @@ using static InspireShared.Models.HomeCard;
 using InspireShared.SimsModels;
 using Newtonsoft.Json;
 using Prism.Navigation;
-using SimsService;
 using Xamarin.Forms;
 
 namespace InspirePhone.Helpers

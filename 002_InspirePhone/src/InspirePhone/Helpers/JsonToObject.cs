@@ -33,12 +33,12 @@ namespace InspirePhone.Helpers
             return await CallAsync(client, "Get", endPoint);
         }
 
-        internal static async Task<T> PostAsync(IApiService client, string endPoint, string content)
+        internal static async Task<T> PostAsync(IApiService client, string endPoint, string content = null)
         {
             return await CallAsync(client, "Post", endPoint, content);
         }
 
-        internal static async Task<T> PutAsync(IApiService client, string endPoint, string content)
+        internal static async Task<T> PutAsync(IApiService client, string endPoint, string content = null)
         {
             return await CallAsync(client, "Put", endPoint, content);
         }

@@ -4,7 +4,6 @@ using Xamarin.Essentials;
 using Prism.Navigation;
 using InspirePhone.Models;
 using InspirePhone.Interfaces;
-using InspirePhone.Interfaces.Native;
 using System.Threading.Tasks;
 using InspireShared.CentaurModels;
 using InspireData.Home;

@@ -2,7 +2,6 @@ using InspirePhone.Behaviors;
 using InspirePhone.Helpers;
 using InspirePhone.Interfaces;
 using InspirePhone.Models;
-using InspirePhone.Pages;
 using InspireShared.CentaurModels;
 using InspireShared.Models;
 using Newtonsoft.Json;

@@ -6,7 +6,6 @@ using Prism.Services;
 using System.Collections.ObjectModel;
 using InspireShared.Models;
 using InspireData.Home;
-using InspirePhone.Fhir.Services;
 using InspirePhone.Interfaces;
 using Prism.Mvvm;
 using InspirePhone.Helpers;

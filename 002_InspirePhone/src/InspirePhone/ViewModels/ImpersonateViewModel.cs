@@ -7,7 +7,6 @@ using InspirePhone.Helpers;
 using InspireShared.CentaurModels;
 using Xamarin.Essentials;
 using Xamarin.Forms;
-using InspirePhone.Fhir.Client;
 
 namespace InspirePhone.ViewModels
 {

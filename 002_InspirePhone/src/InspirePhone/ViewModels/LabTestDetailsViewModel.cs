@@ -1,5 +1,4 @@
 using InspirePhone.Controls;
-using InspirePhone.Fhir.Services;
 using InspirePhone.Helpers;
 using InspirePhone.Interfaces;
 using InspirePhone.Models;

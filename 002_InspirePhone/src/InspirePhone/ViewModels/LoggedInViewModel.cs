@@ -3,7 +3,6 @@ using InspireShared.dto;
 using InspireShared.SimsModels;
 using InspirePhone.Helpers;
 using InspirePhone.Interfaces;
-using InspirePhone.Resx;
 using Microsoft.AppCenter;
 using Newtonsoft.Json;
 using Prism.Navigation;

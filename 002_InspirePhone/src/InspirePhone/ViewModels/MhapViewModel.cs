@@ -4,7 +4,6 @@ using InspirePhone.Controls;
 using InspirePhone.Helpers;
 using InspirePhone.Interfaces;
 using InspirePhone.Models;
-using InspirePhone.Resx;
 using InspirePhone.ViewCellModels;
 using Prism.Navigation;
 using Prism.Services;

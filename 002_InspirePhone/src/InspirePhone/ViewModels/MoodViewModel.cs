@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 using InspirePhone.Behaviors;
 using InspirePhone.Helpers;
-using InspirePhone.Services.ApiService;
+using static InspirePhone.Services.ApiService;
 using InspirePhone.ViewCellModels;
 using InspireShared.CentaurModels;
 using InspireShared.SimsModels;

@@ -33,7 +33,7 @@ namespace InspirePhone.Views
 		    if (pos == 7)
 		    {
 			    myCarousel.PositionSelected -= MyCarousel_PositionSelected;
-			    if (binding != null && binding.TourDone.CanExecute())
+			    if (binding != null && binding.TourDone.CanExecute(null))
 			    {
 				    binding?.TourDone.Execute(null);
 			    }

@@ -1,4 +1,3 @@
-using InspirePhone.Controls.MoodPages;
 using InspirePhone.Views;
 using InspireShared.CentaurModels;
 using System.Collections.Generic;

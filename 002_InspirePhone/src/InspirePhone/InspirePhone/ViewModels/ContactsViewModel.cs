@@ -7,7 +7,7 @@ using System.Windows.Input;
 using Xamarin.Forms;
 using InspirePhone.Interfaces;
 using System.Text.RegularExpressions;
-using InspirePhone.Controls.TabBar;
+using static InspirePhone.Controls.TabBar;
 
 namespace InspirePhone.ViewModels
 {

@@ -2,7 +2,7 @@ using System;
 using System.Windows.Input;
 using Xamarin.Forms;
 using Prism.Navigation;
-using InspirePhone.Controls.TabBar;
+using static InspirePhone.Controls.TabBar;
 using InspirePhone.Interfaces;
 
 namespace InspirePhone.ViewModels

@@ -3,6 +3,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using InspireShared.Models;
 using Xamarin.Forms;
+using Xamarin.Forms.PlatformConfiguration;
 using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 
 namespace InspirePhone.Views

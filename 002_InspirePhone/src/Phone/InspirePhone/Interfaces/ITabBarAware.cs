@@ -1,4 +1,4 @@
-using InspirePhone.Controls.TabBar;
+using static InspirePhone.Controls.TabBar;
 
 using System.Windows.Input;
 

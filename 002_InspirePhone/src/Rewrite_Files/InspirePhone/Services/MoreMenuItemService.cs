@@ -15,13 +15,13 @@ namespace InspirePhone.Services
         {
             return await Task.FromResult(new List<MoreMenuItem>
             {
-                new MoreMenuItem("Calendar", nameof(Views.Controls.CalendarPage)),
-                new MoreMenuItem("Inspire team contacts", nameof(Views.Controls.ContactsPage)),
-                new MoreMenuItem("Tips", nameof(Views.Controls.TipsPage)),
-                new MoreMenuItem("Notification settings", nameof(Views.Controls.NotificationSettingsPage)),
+                new MoreMenuItem("Calendar", nameof(Views.CalendarPage)),
+                new MoreMenuItem("Inspire team contacts", nameof(Views.ContactsPage)),
+                new MoreMenuItem("Tips", nameof(Views.TipsPage)),
+                new MoreMenuItem("Notification settings", nameof(Views.NotificationSettingsPage)),
                 new MoreMenuItem("App tour", nameof(Views.OnboardingPage)),
-                new MoreMenuItem("About", nameof(Views.Controls.AboutPage)),
-                new MoreMenuItem("My Private Notes", nameof(Views.Controls.PrivateNotesPage))
+                new MoreMenuItem("About", nameof(Views.AboutPage)),
+                new MoreMenuItem("My Private Notes", nameof(Views.PrivateNotesPage))
             });
 
         }

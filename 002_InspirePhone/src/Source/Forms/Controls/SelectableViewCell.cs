@@ -1,6 +1,8 @@
 using InspirePhone.Converters;
+using InspirePhone.Models;
 using System.Collections.Generic;
 using Xamarin.Forms;
+using static Xamarin.Forms.VisualElement;
 
 namespace InspirePhone.Controls
 {
@@ -103,11 +105,11 @@ namespace InspirePhone.Controls
                  */
                 if (view == selectedView)
                 {
-                    view.SetBinding(IsVisibleProperty, nameof(IsSelected));
+                    view.SetBinding(IsVisibleProperty, nameof(SelectableItem.IsSelected));
                 }
                 else
                 {
-                    view.SetBinding(IsVisibleProperty, nameof(IsSelected), converter: new InverseBooleanConverter());
+                    view.SetBinding(IsVisibleProperty, nameof(SelectableItem.IsSelected), converter: new InverseBooleanConverter());
                 }
 
                 Grid.SetColumn(view, 0);

@@ -1,0 +1,6 @@
+namespace InspirePhone.Interfaces
+{
+    public interface IRedCapService
+    {
+    }
+}
