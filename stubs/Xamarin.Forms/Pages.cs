@@ -89,12 +89,6 @@ namespace Xamarin.Forms
             return false;
         }
 
-        protected override void OnParentSet()
-        {
-            base.OnParentSet();
-            ((PageNavigation)Navigation).PushPending();
-        }
-
         // The device's back button: true when the page handled it.
         public bool SendBackButtonPressed()
         {
@@ -175,11 +169,9 @@ namespace Xamarin.Forms
     }
 
     // A page's Navigation: pushes go to the NavigationPage that holds it, modal pages to the application.
-    // A page not yet shown keeps the modal pages pushed from it until it is, as Xamarin.Forms' NavigationProxy does.
     sealed class PageNavigation : INavigation
     {
         readonly Page owner;
-        readonly List<Page> pending = new List<Page>();
 
         public PageNavigation(Page owner)
         {
@@ -234,32 +226,9 @@ namespace Xamarin.Forms
 
         public Task PushModalAsync(Page page, bool animated)
         {
-            Element root = owner;
-            while (root.Parent != null)
-            {
-                root = root.Parent;
-            }
-            if (!(root is Application))
-            {
-                pending.Add(page);
-                return Task.CompletedTask;
-            }
             Modals.Add(page);
             page.Parent = Application.Current;
             return Task.CompletedTask;
-        }
-
-        internal void PushPending()
-        {
-            foreach (Page page in pending.ToList())
-            {
-                pending.Remove(page);
-                PushModalAsync(page, false);
-            }
-            foreach (Page page in (owner as NavigationPage)?.Stack ?? new Page[0])
-            {
-                ((PageNavigation)page.Navigation).PushPending();
-            }
         }
 
         public Task<Page> PopModalAsync(bool animated)
