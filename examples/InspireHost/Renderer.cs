@@ -50,6 +50,9 @@ namespace InspireHost
         Screen screen;
         int depth;
 
+        // The text last written: what a control with no name of its own is named by, as the label above it.
+        string caption;
+
         public Screen Render(AlertArguments alert)
         {
             screen = new Screen();
@@ -169,25 +172,27 @@ namespace InspireHost
                     break;
                 case InputView input:
                     string text = input is Entry entry && entry.IsPassword ? new string('*', input.Text?.Length ?? 0) : input.Text;
-                    Add(new Screen.Target { Text = input.Placeholder ?? "", Set = v => input.Text = v }, $"{(input is Editor ? "editor" : "entry")} \"{input.Placeholder}\": {text}");
+                    string kind = input is Editor ? "editor" : "entry";
+                    Add(new Screen.Target { Text = string.IsNullOrEmpty(input.Placeholder) ? caption : input.Placeholder, Set = v => input.Text = v },
+                        string.IsNullOrEmpty(input.Placeholder) ? $"{kind}: {text}" : $"{kind} \"{input.Placeholder}\": {text}");
                     break;
                 case Switch toggle:
-                    Add(new Screen.Target { Text = "switch", Tap = () => toggle.IsToggled = !toggle.IsToggled, Set = v => toggle.IsToggled = v == null ? !toggle.IsToggled : OnOff(v) },
+                    Add(new Screen.Target { Text = caption + " switch", Tap = () => toggle.IsToggled = !toggle.IsToggled, Set = v => toggle.IsToggled = v == null ? !toggle.IsToggled : OnOff(v) },
                         "switch: " + (toggle.IsToggled ? "on" : "off"));
                     break;
                 case Slider slider:
-                    Add(new Screen.Target { Text = "slider", Set = v => slider.Value = double.Parse(v, CultureInfo.InvariantCulture) },
+                    Add(new Screen.Target { Text = caption + " slider", Set = v => slider.Value = double.Parse(v, CultureInfo.InvariantCulture) },
                         $"slider: {Format(slider.Value)} ({Format(slider.Minimum)} to {Format(slider.Maximum)})");
                     break;
                 case Picker picker:
-                    Add(new Screen.Target { Text = picker.Title ?? "", Set = v => picker.SelectedIndex = Choose(picker.Items, v) },
+                    Add(new Screen.Target { Text = string.IsNullOrEmpty(picker.Title) ? caption : picker.Title, Set = v => picker.SelectedIndex = Choose(picker.Items, v) },
                         $"picker \"{picker.Title}\": {(picker.SelectedIndex < 0 ? "" : picker.Items[picker.SelectedIndex])} (choices: {string.Join(" | ", picker.Items)})");
                     break;
                 case DatePicker date:
-                    Add(new Screen.Target { Text = "date", Set = v => date.Date = DateTime.Parse(v, CultureInfo.InvariantCulture) }, "date: " + Format(date.Date));
+                    Add(new Screen.Target { Text = caption + " date", Set = v => date.Date = DateTime.Parse(v, CultureInfo.InvariantCulture) }, $"date: {date.Date:yyyy-MM-dd}");
                     break;
                 case TimePicker time:
-                    Add(new Screen.Target { Text = "time", Set = v => time.Time = TimeSpan.Parse(v, CultureInfo.InvariantCulture) }, $"time: {time.Time:hh\\:mm}");
+                    Add(new Screen.Target { Text = caption + " time", Set = v => time.Time = TimeSpan.Parse(v, CultureInfo.InvariantCulture) }, $"time: {time.Time:hh\\:mm}");
                     break;
                 case ListView list:
                     WriteList(list);
@@ -439,6 +444,7 @@ namespace InspireHost
             foreach (string line in (text ?? "").Split('\n').Where(l => l.Trim().Length > 0))
             {
                 screen.Lines.Add(new string(' ', depth * 2) + line.TrimEnd());
+                caption = line.Trim();
             }
         }
 
