@@ -48,7 +48,7 @@ namespace InspireHost
         readonly ConditionalWeakTable<Element, object> shown = new ConditionalWeakTable<Element, object>();
         readonly ConditionalWeakTable<CarouselViewControl, Dictionary<object, View>> carouselItems = new ConditionalWeakTable<CarouselViewControl, Dictionary<object, View>>();
         Screen screen;
-        int depth;
+        int depth, rows;
 
         // The text last written: what a control with no name of its own is named by, as the label above it.
         string caption;
@@ -260,9 +260,11 @@ namespace InspireHost
             }
         }
 
+        // Bold text in a list's row (the look of a chosen item) is shown between asterisks.
         void WriteLabel(Label label)
         {
             string text = label.FormattedText?.ToString() ?? label.Text;
+            text = rows > 0 && label.FontAttributes.HasFlag(FontAttributes.Bold) && !string.IsNullOrWhiteSpace(text) ? $"*{text}*" : text;
             var taps = label.GestureRecognizers.OfType<TapGestureRecognizer>().ToList();
             if (taps.Count > 0)
             {
@@ -299,9 +301,11 @@ namespace InspireHost
                     Walk(view);
                     continue;
                 }
-                Screen.Target row = Add(new Screen.Target { Tap = () => list.NotifyRowTapped(item) }, "row:");
+                Screen.Target row = Add(new Screen.Target { Tap = () => list.NotifyRowTapped(item) }, item != null && item == list.SelectedItem ? "row (selected):" : "row:");
                 int from = screen.Lines.Count;
+                rows++;
                 Nested(() => Walk(view));
+                rows--;
                 row.Text = Summary(from);
             }
             Walk(list.Footer as View);
