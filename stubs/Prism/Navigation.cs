@@ -222,7 +222,8 @@ namespace Prism.Navigation
             }
         }
 
-        // Pops the page from its NavigationPage, or closes it (or the NavigationPage holding it) when it is modal.
+        // Pops the page from its NavigationPage, or closes it (or the NavigationPage holding it) when it is modal. As in
+        // Prism 7, the page below is told it is navigated to (OnNavigatingTo) before the pop, then OnNavigatedTo after.
         public async Task<INavigationResult> GoBackAsync(INavigationParameters parameters = null, bool? useModalNavigation = null, bool animated = true)
         {
             try
@@ -241,6 +242,7 @@ namespace Prism.Navigation
                     throw new InvalidOperationException($"{page.GetType().Name} has no page to go back to");
                 }
                 Page previous = Visible(stack.Count > 1 ? stack[stack.Count - 2] : App.MainPage);
+                Invoke<INavigatingAware>(previous, aware => aware.OnNavigatingTo(backParameters));
                 await (modal ? page.Navigation.PopModalAsync(animated) : page.Navigation.PopAsync(animated));
                 Invoke<INavigatedAware>(page, aware => aware.OnNavigatedFrom(backParameters));
                 Invoke<INavigatedAware>(previous, aware => aware.OnNavigatedTo(backParameters));

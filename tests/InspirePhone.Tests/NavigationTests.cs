@@ -143,7 +143,7 @@ namespace InspirePhone.Tests
             await TopViewModel.NavigationService.GoBackAsync(new NavigationParameters { { "addedCustomItem", "Walk" } });
 
             Assert.Equal(new[] { "FirstPage" }, Stack);
-            Assert.Equal(new[] { "NavigatedFrom SecondPage", "NavigatedTo FirstPage" }, calls);
+            Assert.Equal(new[] { "NavigatingTo FirstPage", "NavigatedFrom SecondPage", "NavigatedTo FirstPage" }, calls);
             Assert.Equal("Walk", TopViewModel.Parameters["addedCustomItem"]);
             Assert.False((await TopViewModel.NavigationService.GoBackAsync()).Success);
         }
