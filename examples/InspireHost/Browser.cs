@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
@@ -14,7 +15,6 @@ namespace InspireHost
     sealed class WebPage
     {
         public string Url;
-        public string Title;
         public readonly List<object> Items = new List<object>();
 
         public sealed class Link
@@ -83,8 +83,11 @@ namespace InspireHost
                     if (label != null) label += words;
                     continue;
                 }
-                var attributes = Attributes.Matches(token.Groups[3].Value).ToDictionary(a => a.Groups[1].Value.ToLowerInvariant(),
-                    a => WebUtility.HtmlDecode(a.Groups[2].Success ? a.Groups[2].Value : a.Groups[3].Success ? a.Groups[3].Value : a.Groups[4].Value));
+                var attributes = new Dictionary<string, string>();
+                foreach (Match a in Attributes.Matches(token.Groups[3].Value))
+                {
+                    attributes.TryAdd(a.Groups[1].Value.ToLowerInvariant(), WebUtility.HtmlDecode(a.Groups[2].Success ? a.Groups[2].Value : a.Groups[3].Success ? a.Groups[3].Value : a.Groups[4].Value));
+                }
                 string Attribute(string name) => attributes.TryGetValue(name, out string value) ? value : null;
                 if (Blocks.Contains(tag))
                 {
@@ -94,11 +97,8 @@ namespace InspireHost
                 {
                     case "script":
                     case "style":
-                        skip = tag;
-                        break;
                     case "title":
                         skip = tag;
-                        page.Title = WebUtility.HtmlDecode(Regex.Match(html.Substring(token.Index + token.Length), "^[^<]*").Value.Trim());
                         break;
                     case "form":
                         form = new Form { Action = Absolute(baseUrl, Attribute("action") ?? ""), Method = (Attribute("method") ?? "get").ToUpperInvariant() };
@@ -113,7 +113,7 @@ namespace InspireHost
                         Flush();
                         link = new Link { Text = "", Href = Absolute(baseUrl, Attribute("href") ?? "") };
                         break;
-                    case "/a":
+                    case "/a" when link != null:
                         page.Items.Add(link);
                         link = null;
                         break;
@@ -121,7 +121,7 @@ namespace InspireHost
                         Flush();
                         button = new Submit { Form = form, Text = "" };
                         break;
-                    case "/button":
+                    case "/button" when button != null:
                         page.Items.Add(button);
                         button = null;
                         break;
@@ -154,7 +154,7 @@ namespace InspireHost
 
         public static WebPage Message(string url, string text)
         {
-            var page = new WebPage { Url = url, Title = "Web page not available" };
+            var page = new WebPage { Url = url };
             page.Items.Add(text);
             return page;
         }
@@ -183,12 +183,7 @@ namespace InspireHost
         // the navigation); true when it did.
         public bool Update(WebView view, out WebPage page)
         {
-            State state = states.GetValue(view, v =>
-            {
-                var created = new State();
-                v.Navigated += (s, e) => created.Back = e.NavigationEvent == WebNavigationEvent.Back ? e.Url : created.Back;
-                return created;
-            });
+            State state = StateOf(view);
             string source = view.Source is UrlWebViewSource url ? url.Url : (view.Source as HtmlWebViewSource)?.Html;
             bool loading = source != state.Source;
             if (loading)
@@ -213,9 +208,19 @@ namespace InspireHost
             return loading;
         }
 
+        State StateOf(WebView view)
+        {
+            return states.GetValue(view, v =>
+            {
+                var created = new State();
+                v.Navigated += (s, e) => created.Back = e.NavigationEvent == WebNavigationEvent.Back ? e.Url : created.Back;
+                return created;
+            });
+        }
+
         public void Follow(WebView view, string url)
         {
-            Go(view, states.GetValue(view, v => new State()), url, HttpMethod.Get, null, true);
+            Go(view, StateOf(view), url, HttpMethod.Get, null, true);
         }
 
         public void Send(WebView view, WebPage.Form form)
@@ -224,11 +229,11 @@ namespace InspireHost
             string query = string.Join("&", fields);
             if (form.Method == "POST")
             {
-                Go(view, states.GetValue(view, v => new State()), form.Action, HttpMethod.Post, new StringContent(query, null, "application/x-www-form-urlencoded"), true);
+                Go(view, StateOf(view), form.Action, HttpMethod.Post, new StringContent(query, null, "application/x-www-form-urlencoded"), true);
             }
             else
             {
-                Go(view, states.GetValue(view, v => new State()), form.Action.Split('?')[0] + "?" + query, HttpMethod.Get, null, true);
+                Go(view, StateOf(view), form.Action.Split('?')[0] + "?" + query, HttpMethod.Get, null, true);
             }
         }
 
@@ -264,7 +269,10 @@ namespace InspireHost
                     report = true;
                     continue;
                 }
-                state.Page = WebPage.Parse(response.Content.ReadAsStringAsync().GetAwaiter().GetResult(), url);
+                using (var reader = new StreamReader(response.Content.ReadAsStream()))
+                {
+                    state.Page = WebPage.Parse(reader.ReadToEnd(), url);
+                }
                 return;
             }
         }

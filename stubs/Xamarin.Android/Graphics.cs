@@ -39,8 +39,6 @@ namespace Android.Graphics
             public static readonly Style Stroke = new Style();
         }
 
-        public Style GetStyle() => style;
-
         public void SetStyle(Style style)
         {
             this.style = style;
@@ -130,10 +128,6 @@ namespace Android.Graphics.Drawables
             this.layers = layers;
             insets = new int[layers.Length][];
         }
-
-        public int NumberOfLayers => layers.Length;
-
-        public Drawable GetDrawable(int index) => layers[index];
 
         public void SetLayerInset(int index, int l, int t, int r, int b)
         {
