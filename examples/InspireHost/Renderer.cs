@@ -101,14 +101,6 @@ namespace InspireHost
             if (first)
             {
                 shown.Add(element, null);
-                if (element is VisualElement view && Forms.Context != null)
-                {
-                    IVisualElementRenderer renderer = Platform.CreateRendererWithContext(view, Forms.Context);
-                    if (renderer != null)
-                    {
-                        Platform.SetRenderer(view, renderer);
-                    }
-                }
             }
             var taps = element is Label ? null : (element as View)?.GestureRecognizers.OfType<TapGestureRecognizer>().ToList();
             if (taps?.Count > 0)
@@ -139,6 +131,14 @@ namespace InspireHost
         {
             try
             {
+                if (first && element is VisualElement view && Forms.Context != null)
+                {
+                    IVisualElementRenderer renderer = Platform.CreateRendererWithContext(view, Forms.Context);
+                    if (renderer != null)
+                    {
+                        Platform.SetRenderer(view, renderer);
+                    }
+                }
                 Draw(element, first);
             }
             catch (Exception e)
