@@ -5,7 +5,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using Android.App;
 using InspirePhone.Droid;
-using InspirePhone.Helpers;
 using Microsoft.AspNetCore.Builder;
 using Xunit;
 
@@ -14,7 +13,8 @@ namespace InspireHost.Tests
     public class HostTests
     {
         // The host starts the app as Android does (MainActivity.OnCreate loads App, whose first page, LoggedInPage,
-        // opens the sign-in page); a person signs in on the sign-in stand-in, started here with the API stand-in.
+        // opens the sign-in page); a person signs in on the sign-in stand-in, started here with the API stand-in, and
+        // the app goes on to the tour, as for an Intervention user the first time.
         [Fact]
         public async Task StartsTheAppAndSignsInOnTheSignInPage()
         {
@@ -35,8 +35,7 @@ namespace InspireHost.Tests
             Assert.Contains("[1] field \"User name\": \n", screens[0].Replace("\r", ""));
             Assert.Contains("[2] button \"Sign in\"", screens[0]);
             Assert.Contains("[1] field \"User name\": intervention", screens[1]);
-            Assert.DoesNotContain("CognitoPage", screens[2]);
-            Assert.True(SessionHelper.IsValidUser);
+            Assert.Contains("=== App tour (OnboardingPage) ===", screens[2]);
         }
     }
 }
