@@ -176,11 +176,12 @@ namespace InspireApi
             Appointments.Where(a => a.PatientId.ToString() == caseId && a.Status != InspireShared.CentaurModels.AppointmentStatus.Cancelled).OrderBy(a => a.StartDate);
 
         /// <summary>
-        /// One row per plan item: its latest result and, for a yearly item, when the next is due and whether it is due now.
+        /// One row per plan item (the daily mood check-in is none): its latest result and, for a yearly item, when the next
+        /// is due and whether it is due now.
         /// </summary>
         public List<CentaurObservation> Plan(string caseId)
         {
-            return Seed.MhapItems.Select(item =>
+            return Seed.MhapItems.Where(item => item.ItemType != "Mood").Select(item =>
             {
                 var latest = ResultsOf(caseId, item.ID.ToString()).FirstOrDefault();
                 var row = latest == null
