@@ -141,7 +141,7 @@ namespace InspirePhone.ViewModels
             if (MhapItemsId > 0)
             {
                 var mhapItem = _localDbService.GetMhapItem(MhapItemsId);
-                var appointmentType = _localDbService.GetAppointmentTypeByTitleId(mhapItem.ID);
+                var appointmentType = _localDbService.GetAppointmentTypeByTitleIdAndServiceTable(mhapItem.ID, "MhapItems");
                 SelectedAppointmentTypeList = appointmentType.TitleAppend;
             }
 
