@@ -48,7 +48,7 @@ namespace InspireHost
         readonly ConditionalWeakTable<Element, object> shown = new ConditionalWeakTable<Element, object>();
         readonly ConditionalWeakTable<CarouselViewControl, Dictionary<object, View>> carouselItems = new ConditionalWeakTable<CarouselViewControl, Dictionary<object, View>>();
         Screen screen;
-        int depth, rows;
+        int depth, rows, cards;
 
         // The text last written: what a control with no name of its own is named by, as the label above it.
         string caption;
@@ -242,6 +242,10 @@ namespace InspireHost
                     }
                     Line("(drawing)");
                     break;
+                case View image when cards > 0 && ((image as Image)?.Source ?? (image as CachedImage)?.Source) is ImageSource source:
+                    // An image on a card (its icon, a badge) is shown by its name.
+                    Line($"({source})");
+                    break;
                 case ActivityIndicator busy:
                     if (busy.IsRunning)
                     {
@@ -251,11 +255,13 @@ namespace InspireHost
                 default:
                     bool card = element is Frame;
                     depth += card ? 1 : 0;
+                    cards += card ? 1 : 0;
                     foreach (VisualElement child in element.LogicalChildren.OfType<VisualElement>().ToList())
                     {
                         Walk(child);
                     }
                     depth -= card ? 1 : 0;
+                    cards -= card ? 1 : 0;
                     break;
             }
         }
