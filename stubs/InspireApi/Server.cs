@@ -1,6 +1,6 @@
 // Stand-in for the outside servers the phone app (002) talks to: the Inspire API (ApiService.apiBase), the
-// Cognito hosted sign-in page and the REDCap survey page. It answers from seed.json and from what the app
-// sends, kept in memory while it runs, in the app's own JSON shapes (Newtonsoft, enums as integers).
+// Cognito hosted sign-in page, the REDCap survey page and the study's resources page. It answers from seed.json
+// and from what the app sends, kept in memory while it runs, in the app's own JSON shapes (Newtonsoft, enums as integers).
 // Start: dotnet run --project stubs/InspireApi [-- --port 5080]; it listens on 127.0.0.1 only.
 using System;
 using System.IO;
@@ -13,6 +13,7 @@ using InspireShared.dto;
 using InspireShared.SimsModels;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
+using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 using Newtonsoft.Json;
 
@@ -29,10 +30,11 @@ namespace InspireApi
         {
             var builder = WebApplication.CreateBuilder(args);
             builder.Logging.AddFilter("Microsoft.AspNetCore", LogLevel.Warning);
+            var store = new Store(Path.Combine(AppContext.BaseDirectory, "seed.json"));
+            builder.Services.AddSingleton(store);
             var app = builder.Build();
             app.Urls.Add("http://127.0.0.1:" + (app.Configuration["port"] ?? "5080"));
 
-            var store = new Store(Path.Combine(AppContext.BaseDirectory, "seed.json"));
             var gate = new SemaphoreSlim(1);
             app.Use(async (context, next) =>
             {
@@ -215,8 +217,14 @@ namespace InspireApi
                 var user = store.User(Query(c, "caseId"));
                 if (user == null) return Results.NotFound();
                 store.SurveyCompletions[user.CaseId + "/" + store.PeriodName(user)] = DateTime.Today.ToString("yyyy-MM-dd");
-                return Page("Thank you", "<p>Your survey is complete.</p>");
+                return Results.Redirect("/redcap/survey/complete");
             });
+            app.MapGet("/redcap/survey/complete", () => Page("Thank you", "<p>Your survey is complete.</p>"));
+
+            // The study's resources page, shown to the control arm
+            app.MapGet("/public/resources.html", () => Page("INSPIRE resources",
+                "<p>Heart health: know your blood pressure and cholesterol numbers.</p><p>Cancer screening: ask your doctor which screenings are due.</p>"
+                + "<p>Stress and mood: take a few minutes for yourself every day.</p><p>Questions? <a href=\"mailto:inspire@inspire.example\">Email the INSPIRE team</a></p>"));
 
             return app;
         }
