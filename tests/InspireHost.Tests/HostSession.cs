@@ -28,6 +28,7 @@ namespace InspireHost.Tests
             await session.Api.StartAsync();
             Environment.SetEnvironmentVariable("INSPIRE_API_BASE", session.Api.Urls.First() + "/");
             Environment.SetEnvironmentVariable("INSPIRE_SIGNIN_BASE", session.Api.Urls.First());
+            Environment.SetEnvironmentVariable("INSPIRE_RESOURCES_BASE", session.Api.Urls.First());
             return session;
         }
 

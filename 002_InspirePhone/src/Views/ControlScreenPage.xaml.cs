@@ -8,7 +8,7 @@ namespace InspirePhone.Views
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ControlScreenPage : ContentPage
     {
-        readonly string url = "https://resources.example/public/resources.html";
+        readonly string url = (Environment.GetEnvironmentVariable("INSPIRE_RESOURCES_BASE") ?? "https://resources.example") + "/public/resources.html";
         public ControlScreenPage()
         {
             InitializeComponent();
