@@ -23,6 +23,26 @@ namespace InspireHost.Tests
             }
         }
 
+        // Signing in tells the API who signed in (patient, login date, this device once) and copies the reference
+        // tables into the app's database (the contacts shown come from set "Contacts"); started again, the app is
+        // still signed in and the device is already known by its install id.
+        [Fact]
+        public async Task SignInSendsWhoSignedInAndCopiesTheTables()
+        {
+            await using HostSession session = await HostSession.StartAsync();
+            Store store = session.Api.Services.GetRequiredService<Store>();
+
+            string[] screens = session.Run(HostSession.SignIn("notrandomized"));
+            Shows(screens, (2, "(SurveyMessagePage) ==="), (2, "You have not been placed in a study group yet."),
+                (2, "1-800-555-0142"));
+            Assert.Contains(store.Patients, p => p.CaseId == "1004");
+            Assert.Equal(DateTime.Today, store.User("1004").Cognito?.LastLoginDate?.Date);
+
+            screens = session.Run();
+            Assert.Contains("You have not been placed in a study group yet.", screens[0]);
+            Assert.Single(store.Devices, d => d.CaseId == 1004 && !string.IsNullOrEmpty(d.InstallId));
+        }
+
         // Each study arm has its own first page, and each of them signs out to the sign-in page: an unknown status
         // to the error page, an expired baseline survey or a survey due to their message; a survey begun and left
         // is reminded of before signing out; an unknown user is sent back to sign in. Started again, the app asks

@@ -4,6 +4,8 @@ using InspirePhone.Interfaces;
 using InspirePhone.Services;
 using InspirePhone.ViewModels;
 using InspirePhone.Views;
+using Microsoft.AppCenter;
+using Microsoft.AppCenter.Analytics;
 using Prism.DryIoc;
 using Prism.Ioc;
 using Xamarin.Forms;
@@ -45,6 +47,12 @@ namespace InspirePhone
             InitializeComponent();
 
             await NavigationService.NavigateAsync("NavigationPage/LoggedInPage");
+        }
+
+        protected override void OnStart()
+        {
+            // App Center gives the install id that the device record is kept under
+            AppCenter.Start("android=YOUR_APP_SECRET", typeof(Analytics));
         }
 
         protected override void RegisterTypes(IContainerRegistry containerRegistry)

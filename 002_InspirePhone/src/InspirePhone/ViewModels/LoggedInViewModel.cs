@@ -53,7 +53,7 @@ namespace InspirePhone.ViewModels
                 }
                 else
                 {
-                    App.CaseId = info.CaseId.ToString();
+                    CaseId = info.CaseId.ToString();
                     App.InspireToken = info.InspireToken;
 
                     var centaurPatient = new CentaurPatient()
