@@ -89,17 +89,18 @@ namespace InspireHost
             }
         }
 
-        void Do(Action action) => looper.Run(action, () => Alert != null);
+        bool Do(Action action) => looper.Run(action, () => Alert != null);
 
-        // Draws the screen, letting the app answer what drawing it did (pages loaded, charts made) until it settles.
+        // Draws the screen, letting the app answer what drawing it did (pages loaded, charts made, cells bound to a
+        // state that starts an animation) until it settles.
         void Show()
         {
             for (int pass = 0; pass < 5; pass++)
             {
                 Screen drawn = null;
-                Do(() => drawn = renderer.Render(Alert));
+                bool worked = Do(() => drawn = renderer.Render(Alert));
                 screen = drawn ?? screen;
-                if (drawn == null || !drawn.Changed)
+                if (drawn == null || !drawn.Changed && !worked)
                 {
                     break;
                 }

@@ -45,20 +45,23 @@ namespace InspireHost
 
         // Runs the action, then the work it leaves, until the app is idle: nothing posted for a moment and no handler
         // still running, unless the handlers wait on the person (an alert) or nothing has come for a long while.
-        public void Run(Action action, Func<bool> waitingForPerson)
+        // True when the action left work that ran.
+        public bool Run(Action action, Func<bool> waitingForPerson)
         {
             Execute(_ => action(), null);
             DateTime lastWork = DateTime.UtcNow;
+            bool worked = false;
             while (true)
             {
                 if (queue.TryTake(out var work, QuietMilliseconds))
                 {
                     Execute(work.Callback, work.State);
                     lastWork = DateTime.UtcNow;
+                    worked = true;
                 }
                 else if (Volatile.Read(ref running) <= 0 || waitingForPerson() || DateTime.UtcNow - lastWork > StuckAfter)
                 {
-                    return;
+                    return worked;
                 }
             }
         }

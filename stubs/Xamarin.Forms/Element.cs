@@ -251,12 +251,13 @@ namespace Xamarin.Forms
 
     public static class ViewExtensions
     {
-        // No animation: the view takes its end position at once.
-        public static Task<bool> TranslateTo(this VisualElement view, double x, double y, uint length = 250, Easing easing = null)
+        // No animation: the view takes its end position on the next turn of the main loop, after the change that began it.
+        public static async Task<bool> TranslateTo(this VisualElement view, double x, double y, uint length = 250, Easing easing = null)
         {
+            await Task.Yield();
             view.TranslationX = x;
             view.TranslationY = y;
-            return Task.FromResult(true);
+            return true;
         }
     }
 
