@@ -13,6 +13,7 @@ using InspireShared.dto;
 using InspireShared.SimsModels;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
+using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 using Newtonsoft.Json;
 
@@ -29,10 +30,11 @@ namespace InspireApi
         {
             var builder = WebApplication.CreateBuilder(args);
             builder.Logging.AddFilter("Microsoft.AspNetCore", LogLevel.Warning);
+            var store = new Store(Path.Combine(AppContext.BaseDirectory, "seed.json"));
+            builder.Services.AddSingleton(store);
             var app = builder.Build();
             app.Urls.Add("http://127.0.0.1:" + (app.Configuration["port"] ?? "5080"));
 
-            var store = new Store(Path.Combine(AppContext.BaseDirectory, "seed.json"));
             var gate = new SemaphoreSlim(1);
             app.Use(async (context, next) =>
             {
@@ -181,14 +183,14 @@ namespace InspireApi
             app.MapGet("/centaur/ConditionByCaseId", (HttpContext c) =>
                 Json(store.Conditions.Where(x => x.CaseId == Query(c, "caseId") && x.Type == Query(c, "type")).Take(MaxRows(c))));
             app.MapMethods("/centaur/Condition", new[] { "POST", "PUT" }, async Task<IResult> (HttpContext c) =>
-                Json(store.Save(store.Conditions, await Body<CentaurCondition>(c))));
+                Json(store.Save(store.Conditions, Sent(c, await Body<CentaurCondition>(c)))));
             app.MapDelete("/centaur/Condition/{id}", (string id) => store.Conditions.RemoveAll(x => x.Id == id) > 0 ? Results.Ok() : Results.NotFound());
             app.MapMethods("/centaur/QuestionResponse", new[] { "POST", "PUT" }, async Task<IResult> (HttpContext c) =>
-                Json(store.Save(store.Responses, await Body<CentaurQuestionResponse>(c))));
+                Json(store.Save(store.Responses, Sent(c, await Body<CentaurQuestionResponse>(c)))));
             app.MapGet("/centaur/GoalByCaseID", (HttpContext c) =>
                 Json(store.Goals.Where(g => g.CaseId == Query(c, "caseId") && g.Status.ToString() == Query(c, "status"))));
             app.MapMethods("/centaur/Goal", new[] { "POST", "PUT" }, async Task<IResult> (HttpContext c) =>
-                Json(store.Save(store.Goals, await Body<CentaurGoal>(c))));
+                Json(store.Save(store.Goals, Sent(c, await Body<CentaurGoal>(c)))));
 
             // Study surveys, and the REDCap page the survey link opens
             app.MapGet("/survey/status/{caseId}", (string caseId) => store.User(caseId) is SeedUser user ? Json(user.Arm) : Results.NotFound());
@@ -227,6 +229,13 @@ namespace InspireApi
             appointment.Id = id ?? appointment.Id;
             store.CompleteCard(appointment.PatientId.ToString(), Query(c, "cardName"));
             return Json(store.Save(store.Appointments, appointment));
+        }
+
+        // What a POST sends is stored as new, under an Id of its own; a PUT replaces the item with its Id.
+        static T Sent<T>(HttpContext c, T item)
+        {
+            if (c.Request.Method == "POST") typeof(T).GetProperty("Id").SetValue(item, null);
+            return item;
         }
 
         static IResult MarkCard(InspireData.Home.DailyTaskCard card, Action<InspireData.Home.DailyTaskCard> mark)
