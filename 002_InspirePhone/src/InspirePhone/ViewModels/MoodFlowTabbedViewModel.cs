@@ -15,7 +15,7 @@ namespace InspirePhone.ViewModels
 
         public override void OnNavigatingTo(INavigationParameters parameters)
         {
-            base.OnNavigatedTo(parameters);
+            base.OnNavigatingTo(parameters);
 
             if (parameters[App.MoodFlowParamKey] != null)
                 MoodFlowData = parameters.GetValue<MoodFlowCache>(App.MoodFlowParamKey);

@@ -369,7 +369,7 @@ namespace InspirePhone.ViewModels
                 else
                 {
                     controlRequest.Id = MoodFlowData.ControlId;
-                    await JsonToObject<CentaurQuestionResponse>.PostAsync(_apiService, "centaur/QuestionResponse", JsonConvert.SerializeObject(controlRequest));
+                    await JsonToObject<CentaurQuestionResponse>.PutAsync(_apiService, "centaur/QuestionResponse", JsonConvert.SerializeObject(controlRequest));
                 }
             }
 

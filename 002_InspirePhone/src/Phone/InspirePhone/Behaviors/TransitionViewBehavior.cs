@@ -7,7 +7,7 @@ namespace InspirePhone.Behaviors
     public static class TransitionViewBehavior
     {
         public static readonly BindableProperty TransitionStateProperty =
-            BindableProperty.CreateAttached("TransitionState", typeof(TransitionState), typeof(ViewCell), TransitionState.None, BindingMode.OneWay, null, OnTransitionStateChanged);
+            BindableProperty.CreateAttached("TransitionState", typeof(TransitionState), typeof(ViewCell), TransitionState.None, BindingMode.TwoWay, null, OnTransitionStateChanged);
 
         public enum TransitionState
         {
