@@ -35,7 +35,7 @@ namespace InspireHost.Tests
             }
             Assert.DoesNotContain("Time to check your Blood pressure", screens[^3]);
             Assert.Contains("*Time for your Fasting blood lipids tests*", screens[^3]);
-            Assert.Contains("[1] row:\n  Completed: Take the stairs\n", screens[^2]);
+            Assert.Contains("[1] row:\n    (mhap_check.svg)\n  Completed: Take the stairs\n", screens[^2]);
             Assert.DoesNotContain("Climbing stairs", screens[^2]);
             Assert.Contains("[2] button \"Enter your mood\"\n[3] button \"Add test results\"\n[4] button \"Add an appointment\"\n[5] button \"Go to calendar\"", screens[^1]);
 
@@ -63,7 +63,7 @@ namespace InspireHost.Tests
             Assert.Contains("(SmallStepCommitPage) ===\n[1] tap: navigation_back.svg\nTake a short walk\nA ten minute walk outside can lift your mood.", screens[^7]);
             Assert.Contains("(SmallStepResultPage) ===", screens[^4]);
             Assert.Contains("(MoodFlowBetterPage) ===\nGood job for doing a small step!", screens[^2]);
-            Assert.Contains("[1] row:\n  Completed: How are you doing today?\n", screens[^1]);
+            Assert.Contains("[1] row:\n    (mhap_check.svg)\n  Completed: How are you doing today?\n", screens[^1]);
 
             Store store = StoreOf(session);
             Assert.Contains(store.ObservationsOf("1002"), o => o.Type == "Mood" && o.Value == "5" && o.Date == DateTime.Today);
