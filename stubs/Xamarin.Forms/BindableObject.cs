@@ -137,14 +137,14 @@ namespace Xamarin.Forms
             SetValueFromRenderer(property, value);
         }
 
-        // A value the control or the platform gives: the property keeps its binding, which passes the value on to its source.
+        // A value the control or the platform gives: the property keeps its binding, which passes the value on to its source
+        // before the change is told (a Toggled handler reads the new value in its view model).
         internal void SetValueFromRenderer(BindableProperty property, object value)
         {
-            SetValueCore(property, value, true);
-            GetSlot(property, true).Binding?.UpdateSource();
+            SetValueCore(property, value, true, true);
         }
 
-        internal void SetValueCore(BindableProperty property, object value, bool markSet)
+        internal void SetValueCore(BindableProperty property, object value, bool markSet, bool toSource = false)
         {
             value = TypeConversion.ConvertTo(value, property.ReturnType);
             if (property.ValidateValue != null && !property.ValidateValue(this, value))
@@ -158,14 +158,21 @@ namespace Xamarin.Forms
             Slot slot = GetSlot(property, true);
             object old = property == BindingContextProperty ? BindingContext : slot.Value;
             slot.IsSet |= markSet;
-            if (Equals(old, value))
+            bool changed = !Equals(old, value);
+            if (changed)
             {
-                slot.Value = value;
+                property.PropertyChanging?.Invoke(this, old, value);
+                OnPropertyChanging(property.PropertyName);
+            }
+            slot.Value = value;
+            if (toSource)
+            {
+                slot.Binding?.UpdateSource();
+            }
+            if (!changed)
+            {
                 return;
             }
-            property.PropertyChanging?.Invoke(this, old, value);
-            OnPropertyChanging(property.PropertyName);
-            slot.Value = value;
             OnPropertyChanged(property.PropertyName);
             property.PropertyChanged?.Invoke(this, old, value);
         }
