@@ -33,7 +33,7 @@ namespace InspireHost
         readonly List<AlertArguments> alerts = new List<AlertArguments>();
         Activity activity;
         Screen screen;
-        int opened;
+        int opened = Device.OpenedUris.Count; // what an earlier start in this process opened is not shown again
 
         public Host(TextReader input, TextWriter output, bool echo)
         {
