@@ -189,15 +189,6 @@ namespace Xamarin.Forms
             SetValueCore(property, clear ? property.DefaultValue : value, false);
         }
 
-        public void ClearValue(BindableProperty property)
-        {
-            if (slots.TryGetValue(property, out Slot slot) && slot.IsSet)
-            {
-                slot.IsSet = false;
-                SetValueCore(property, property == BindingContextProperty ? inheritedContext : property.DefaultValue, false);
-            }
-        }
-
         public void SetBinding(BindableProperty targetProperty, BindingBase binding)
         {
             RemoveBinding(targetProperty);

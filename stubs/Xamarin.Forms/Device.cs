@@ -26,11 +26,6 @@ namespace Xamarin.Forms
             }
         }
 
-        public static void BeginInvokeOnMainThread(Action action)
-        {
-            action();
-        }
-
         public static double GetNamedSize(NamedSize size, Type targetElementType)
         {
             switch (size)

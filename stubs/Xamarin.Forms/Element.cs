@@ -212,11 +212,6 @@ namespace Xamarin.Forms
             Focused?.Invoke(this, new FocusEventArgs(this, true));
             return true;
         }
-
-        public void Unfocus()
-        {
-            Unfocused?.Invoke(this, new FocusEventArgs(this, false));
-        }
     }
 
     public class FocusEventArgs : EventArgs

@@ -326,17 +326,7 @@ namespace Xamarin.Forms
         {
         }
 
-        protected virtual void OnSleep()
-        {
-        }
-
-        protected virtual void OnResume()
-        {
-        }
-
         // The platform's side of the application's life.
         public void SendStart() => OnStart();
-        public void SendSleep() => OnSleep();
-        public void SendResume() => OnResume();
     }
 }

@@ -63,11 +63,6 @@ namespace Xamarin.Forms
             return FromRgba((int)(argb >> 16 & 0xFF), (int)(argb >> 8 & 0xFF), (int)(argb & 0xFF), (int)(argb >> 24));
         }
 
-        public static Color FromRgb(int r, int g, int b)
-        {
-            return FromRgba(r, g, b, 255);
-        }
-
         public static Color FromRgba(int r, int g, int b, int a)
         {
             return new Color(r / 255.0, g / 255.0, b / 255.0, a / 255.0);

@@ -203,12 +203,6 @@ namespace Xamarin.Forms
         public int MaxLength { get => (int)GetValue(MaxLengthProperty); set => SetValue(MaxLengthProperty, value); }
 
         public event EventHandler<TextChangedEventArgs> TextChanged;
-        public event EventHandler Completed;
-
-        public void SendCompleted()
-        {
-            Completed?.Invoke(this, EventArgs.Empty);
-        }
     }
 
     public class Entry : InputView

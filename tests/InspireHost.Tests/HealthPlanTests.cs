@@ -10,12 +10,6 @@ namespace InspireHost.Tests
     // seed's Intervention user (blood pressure 128/84 some 200 days ago, LDL cholesterol 110 over a year ago).
     public class HealthPlanTests
     {
-        // Signs the Intervention user in and takes the app tour, then does the actions.
-        static string[] AsIntervention(params string[] actions)
-        {
-            return HostSession.SignIn("intervention").Concat(Enumerable.Repeat("Next", 6)).Append("Get started!").Concat(actions).ToArray();
-        }
-
         // The action that taps the first button named text after the line holding near.
         static string TapAfter(string screen, string near, string text)
         {
@@ -30,7 +24,7 @@ namespace InspireHost.Tests
         {
             await using HostSession session = await HostSession.StartAsync();
 
-            string[] screens = session.Run(AsIntervention("tap Plan", "pick Select to filter = Cancer", "tap Schedule an appointment"));
+            string[] screens = session.Run(HostSession.AfterTour("tap Plan", "pick Select to filter = Cancer", "tap Schedule an appointment"));
             string plan = screens[^3];
             Assert.Contains("=== My Health Action Plan (MhapPage) ===", plan);
             Assert.DoesNotContain("can't be drawn", plan);
@@ -51,7 +45,7 @@ namespace InspireHost.Tests
         {
             await using HostSession session = await HostSession.StartAsync();
 
-            string details = session.Run(AsIntervention("tap Plan", "tap See details")).Last();
+            string details = session.Run(HostSession.AfterTour("tap Plan", "tap See details")).Last();
             Assert.Contains("(LabTestDetailsPage) ===\n[1] tap: navigation_back.svg\nBlood pressure\n", details);
             Assert.Contains("Below 130/80 mmHg\n  128 mmHg\n  84 mmHg\n    (mhap_exclamation.svg)\n  Your blood pressure is high.", details);
             Assert.Contains($"128 / 84 mmHg\n  {DateTime.Today.AddDays(-200):MMMM dd, yyyy}", details);
@@ -64,7 +58,7 @@ namespace InspireHost.Tests
         {
             await using HostSession session = await HostSession.StartAsync();
 
-            string[] screens = session.Run(AsIntervention("tap tab_add", "tap Add test results", "tap LDL cholesterol",
+            string[] screens = session.Run(HostSession.AfterTour("tap tab_add", "tap Add test results", "tap LDL cholesterol",
                 "type Test result = 12.5", "tap Add Result", "type Test result = 95", "tap Add Result", "tap Cancel", "tap Cancel", "tap Plan"));
             Assert.Contains("row:\n  Echocardiogram\n", screens[^9]);
             Assert.Contains("row:\n  Mammogram\n", screens[^9]);
@@ -89,7 +83,7 @@ namespace InspireHost.Tests
         {
             await using HostSession session = await HostSession.StartAsync();
 
-            string[] screens = session.Run(AsIntervention("tap Plan", "tap Add a result", "type Systolic = 118", "type Diastolic = 7",
+            string[] screens = session.Run(HostSession.AfterTour("tap Plan", "tap Add a result", "type Systolic = 118", "type Diastolic = 7",
                 "type Diastolic = 76", "tap Add Result", "pick Select to filter = Cancer", "tap Add a result", "tap Other",
                 "type Please specify = Dense tissue", "tap Add Result"));
             Assert.Contains("Systolic\n[3] entry: 118\nmmHg\nDiastolic\n[4] entry: 7\nmmHg\nEnter a number of 2 or 3 digits.", screens[^8]);
@@ -112,7 +106,7 @@ namespace InspireHost.Tests
         {
             await using HostSession session = await HostSession.StartAsync();
 
-            string[] screens = session.Run(AsIntervention("tap Plan", "tap See the tests"));
+            string[] screens = session.Run(HostSession.AfterTour("tap Plan", "tap See the tests"));
             string annual = Regex.Replace(screens[^1], @"\[\d+\] ", "");
             Assert.Contains("=== Annual physical (AboutBatchPage) ===", annual);
             Assert.Contains("A yearly visit with the tests", annual);
@@ -133,7 +127,7 @@ namespace InspireHost.Tests
         {
             await using HostSession session = await HostSession.StartAsync();
 
-            string plan = session.Run(AsIntervention("tap Plan")).Last();
+            string plan = session.Run(HostSession.AfterTour("tap Plan")).Last();
             string[] screens = session.Run("tap Plan", TapAfter(plan, "*Creatinine*", "Schedule a test"), "pick Appointment time = 08:15",
                 "type Appointment location = Kidney Lab", "tap Add an appointment");
             Assert.Contains("[1] picker \"Select Appointment type\": Creatinine (", screens[^3]);

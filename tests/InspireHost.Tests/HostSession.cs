@@ -38,6 +38,12 @@ namespace InspireHost.Tests
             return new[] { "type User name = " + userName, "tap Sign in" };
         }
 
+        // The actions that sign the Intervention user in the first time and take the app tour to the today feed, then those given.
+        public static string[] AfterTour(params string[] actions)
+        {
+            return SignIn("intervention").Concat(Enumerable.Repeat("tap Next", 6)).Append("tap Get started!").Concat(actions).ToArray();
+        }
+
         public string[] Run(params string[] actions)
         {
             var output = new StringWriter();

@@ -11,11 +11,6 @@ namespace InspireHost.Tests
     // Intervention user (case 1002) after the app tour.
     public class MoodTests
     {
-        static string[] AfterTour(params string[] actions)
-        {
-            return HostSession.SignIn("intervention").Concat(Enumerable.Repeat("tap Next", 6)).Append("tap Get started!").Concat(actions).ToArray();
-        }
-
         static Store StoreOf(HostSession session) => session.Api.Services.GetRequiredService<Store>();
 
         // The feed's cards from the day's task cards and the appointments; "Remind me later" and "Done" move a card off
@@ -25,7 +20,7 @@ namespace InspireHost.Tests
         {
             await using HostSession session = await HostSession.StartAsync();
 
-            string[] screens = session.Run(AfterTour("tap Remind me later", "tap Done", "tap tab_add.svg"));
+            string[] screens = session.Run(HostSession.AfterTour("tap Remind me later", "tap Done", "tap tab_add.svg"));
             string feed = screens[^4];
             Assert.Contains("=== Today (HomePage) ===", feed);
             foreach (string card in new[] { "*You have upcoming appointments*", "*Time to check your Blood pressure*", "*Add your Mammogram result*",
@@ -52,7 +47,7 @@ namespace InspireHost.Tests
         {
             await using HostSession session = await HostSession.StartAsync();
 
-            string[] screens = session.Run(AfterTour("slide slider = 5", "tap Save", "tap Work", "tap Money", "tap Next", "tap Work", "tap Next",
+            string[] screens = session.Run(HostSession.AfterTour("slide slider = 5", "tap Save", "tap Work", "tap Money", "tap Next", "tap Work", "tap Next",
                 "tap I have some control", "tap Next", "tap Feeling stressed", "tap Take a short walk", "tap Next", "back", "tap Next",
                 "tap Do this now", "tap Better", "tap Next", "tap Done"));
             Assert.Contains("(BothersPage) ===", screens[^17]);
@@ -81,7 +76,7 @@ namespace InspireHost.Tests
             await using HostSession session = await HostSession.StartAsync();
 
             string[] mood = { "tap tab_add.svg", "tap Enter your mood" };
-            string[] screens = session.Run(AfterTour(mood.Concat(new[] { "slide slider = 7", "tap Next", "tap Not right now" })
+            string[] screens = session.Run(HostSession.AfterTour(mood.Concat(new[] { "slide slider = 7", "tap Next", "tap Not right now" })
                 .Concat(mood).Concat(new[] { "slide slider = 6", "tap Next", "tap Nothing is bothering me", "tap Next", "tap Not right now" })
                 .Concat(mood).Concat(new[] { "slide slider = 4", "tap Next" }).ToArray()));
             Assert.Contains("=== Nicely done! (MoodSuccessPage) ===", screens[^13]);
@@ -100,7 +95,7 @@ namespace InspireHost.Tests
         {
             await using HostSession session = await HostSession.StartAsync();
 
-            string[] screens = session.Run(AfterTour("slide slider = 4", "tap Save", "tap Tap to add your own", "type Example = Noisy neighbours",
+            string[] screens = session.Run(HostSession.AfterTour("slide slider = 4", "tap Save", "tap Tap to add your own", "type Example = Noisy neighbours",
                 "tap Add", "tap Tap to edit your custom bothers", "tap Noisy neighbours", "tap Edit", "type 2 = Loud neighbours", "tap Update",
                 "tap Loud neighbours", "tap Delete", "tap Delete", "tap navigation_back.svg"));
             Assert.Contains("row:\n    *Noisy neighbours*\n", screens[^10]);
@@ -121,7 +116,7 @@ namespace InspireHost.Tests
             await using HostSession session = await HostSession.StartAsync();
 
             string earlier = DateTime.Today.AddMonths(-3).ToString("MMMM yyyy");
-            string[] screens = session.Run(AfterTour("slide slider = 4", "tap Save", "tap Family", "tap Next", "tap I have no control", "tap Next",
+            string[] screens = session.Run(HostSession.AfterTour("slide slider = 4", "tap Save", "tap Family", "tap Next", "tap I have no control", "tap Next",
                 "tap Tap to add your own", "type Example = Go to the park", "tap Add", "tap Next", "tap Do this today", "tap Mood",
                 "tap I did it", "tap Same", "tap Next", "tap Done", "tap Past results", "pick 2 = " + earlier));
             Assert.Contains("(BothersControlPage) ===", screens[^15]);

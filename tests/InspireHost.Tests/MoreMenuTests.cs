@@ -15,8 +15,7 @@ namespace InspireHost.Tests
         // (the menu first, then the one after each action).
         static string[] FromMoreMenu(HostSession session, params string[] actions)
         {
-            string[] tour = Enumerable.Repeat("tap Next", 6).Concat(new[] { "tap Get started", "tap More" }).ToArray();
-            return session.Run(HostSession.SignIn("intervention").Concat(tour).Concat(actions).ToArray()).Skip(2 + tour.Length).ToArray();
+            return session.Run(HostSession.AfterTour(new[] { "tap More" }.Concat(actions).ToArray())).Skip(10).ToArray();
         }
 
         // The attribute the API stand-in keeps for the user (case 1002), as the app reads it.

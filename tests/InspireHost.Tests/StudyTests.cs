@@ -74,8 +74,7 @@ namespace InspireHost.Tests
         {
             await using HostSession session = await HostSession.StartAsync();
 
-            string[] screens = session.Run(HostSession.SignIn("intervention").Concat(Enumerable.Repeat("tap Next", 6))
-                .Concat(new[] { "tap Get started!", "tap More", "tap Sign Out" }).ToArray());
+            string[] screens = session.Run(HostSession.AfterTour("tap More", "tap Sign Out"));
             Shows(screens, (2, "carousel: 1 of 7"), (3, "3 Focus Areas"), (8, "carousel: 7 of 7"),
                 (8, "Make INSPIRE your own!"), (9, "(HomePage) ==="), (11, "(CognitoPage) ==="));
         }
