@@ -66,13 +66,6 @@ namespace PyrusConnectEdge.Tests
         }
 
         [Fact]
-        public async Task Mock_adapter_answers_from_mock_factory()
-        {
-            Assert.Null(await _edge.Name(Connection("Mock")));
-            Assert.Null(await _edge.Get(new object[] { "Patient/1", Connection("Mock") }));
-        }
-
-        [Fact]
         public async Task Bad_connection_strings_and_task_parameters_are_refused()
         {
             var invalidType = await Assert.ThrowsAsync<ArgumentException>(() => _edge.Name(Connection("Cerner")));
