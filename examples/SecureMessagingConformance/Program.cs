@@ -36,6 +36,10 @@ namespace SecureMessagingConformanceExample
                 {
                     var message = File.ReadAllText(file);
                     var msh = message.Split('\r', '\n')[0].Split('|');
+                    if (msh[0] != "MSH" || msh.Length < 10)
+                    {
+                        continue; // not an HL7 message: step 3 reports it
+                    }
                     if (msh[8].StartsWith("MDM^T02"))
                     {
                         expected.Add(new Mp6TestMessages { ExpectedResponse = "AA", ExpectedMessageCode = "ACK", ExpectedMessageEvent = "T02", ExpectedMessageId = msh[9] });
