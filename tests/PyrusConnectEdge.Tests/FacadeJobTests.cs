@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Threading.Tasks;
 using com.mireto.pyrusconnect.edge;
-using Common;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -56,13 +55,23 @@ namespace PyrusConnectEdge.Tests
             Assert.Null(await _edge.Get(new object[] { "Patient/2", emis }));
         }
 
+        // Two systems over one store: while on, the first answers from its cache; nothing it kept before the cache
+        // was turned off is served once it is on again
         [Fact]
         public async Task Config_turns_the_adapter_cache_on_and_off()
         {
+            var emis = Connection("EmisWeb");
+            var tpp = Connection("TppSystmOne");
             await _edge.Config("pyrus://config?AdapterCache=true&AdapterExpiry=30");
-            Assert.True(StringCache.Enabled);
+            await _edge.Get(new object[] { "Patient/1", emis });
+            await _edge.Put(new object[] { "Patient/1", "{\"given\":\"Ann\"}", tpp });
+            Assert.Contains("\"Anne\"", (string)await _edge.Get(new object[] { "Patient/1", emis }));
             await _edge.Config(new object[] { "adaptercache=False" });
-            Assert.False(StringCache.Enabled);
+            await _edge.Put(new object[] { "Patient/1", "{\"given\":\"Jo\"}", tpp });
+            Assert.Contains("\"Jo\"", (string)await _edge.Get(new object[] { "Patient/1", emis }));
+            await _edge.Config("AdapterCache=true");
+            Assert.Contains("\"Jo\"", (string)await _edge.Get(new object[] { "Patient/1", emis }));
+            await _edge.Config("AdapterCache=false");
         }
 
         [Fact]
