@@ -65,7 +65,7 @@ namespace PyrusConnectEdgeExample
             await Call("Get", Edge.Get, "Patient?family=smith", emis);
             await Call("Get", Edge.Get, "Patient/2/$everything", emis);
             await Call("Get", Edge.Get, "Organization?name=riverside", emis);
-            await Call("Get", Edge.Get, "Practitioner?role=nurse", emis);
+            await Call("Get", Edge.Get, "Practitioner?name=tom", emis);
             await Call("Get", Edge.Get, "Session", emis);
             await Call("Get", Edge.Get, "Patient?gender=female", Connection("TppSystmOne"));
             await Call("Get", Edge.Get, "Appointment/1", emis);

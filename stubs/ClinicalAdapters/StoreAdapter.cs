@@ -17,6 +17,7 @@ namespace ClinicalAdapters
     public abstract class StoreAdapter : IClinicalSystemAdapter
     {
         private static readonly ConcurrentDictionary<string, JObject> Stores = new ConcurrentDictionary<string, JObject>();
+        private static readonly string[] StringParameters = { "family", "given", "name", "address", "city" };
 
         private readonly string _systemName;
         private readonly JObject _store;
@@ -147,15 +148,22 @@ namespace ClinicalAdapters
             return _store[list].Children<JObject>().FirstOrDefault(item => (string)item["id"] == id);
         }
 
-        // query "key=value&..." keeps the items whose every named value contains the given text (any case)
+        // query "key=value&..." keeps the items whose every named value matches, as a FHIR server does: a string
+        // parameter's value starts with the given text, any other (a token such as gender) is the whole text (any case)
         private JObject[] Search(string list, string query)
         {
             var terms = (query ?? String.Empty).Split(new[] { '&' }, StringSplitOptions.RemoveEmptyEntries)
                 .Select(term => term.Split(new[] { '=' }, 2).Select(Uri.UnescapeDataString).ToArray());
             return _store[list].Children<JObject>()
-                .Where(item => terms.All(t => t.Length == 2 && ((string)item[t[0]] ?? String.Empty)
-                    .IndexOf(t[1], StringComparison.OrdinalIgnoreCase) >= 0))
+                .Where(item => terms.All(t => t.Length == 2 && Matches((string)item[t[0]] ?? String.Empty, t[0], t[1])))
                 .ToArray();
+        }
+
+        private static bool Matches(string value, string parameter, string text)
+        {
+            return StringParameters.Contains(parameter)
+                ? value.StartsWith(text, StringComparison.OrdinalIgnoreCase)
+                : value.Equals(text, StringComparison.OrdinalIgnoreCase);
         }
 
         private static JObject WithoutRecord(JObject patient)
