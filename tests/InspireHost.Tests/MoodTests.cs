@@ -89,16 +89,19 @@ namespace InspireHost.Tests
             Assert.Equal("Nothing is bothering me", Assert.Single(answer.Answers));
         }
 
-        // An own bother is added (and chosen), edited (the same one, updated) and deleted through the popup.
+        // An own bother is added (and chosen), edited (the same one, updated) and deleted through the popup; Edit and Delete
+        // do nothing until a row is chosen.
         [Fact]
         public async Task OwnBothersAreAddedEditedAndDeleted()
         {
             await using HostSession session = await HostSession.StartAsync();
 
             string[] screens = session.Run(HostSession.AfterTour("slide slider = 4", "tap Save", "tap Tap to add your own", "type Example = Noisy neighbours",
-                "tap Add", "tap Tap to edit your custom bothers", "tap Noisy neighbours", "tap Edit", "type 2 = Loud neighbours", "tap Update",
-                "tap Loud neighbours", "tap Delete", "tap Delete", "tap navigation_back.svg"));
-            Assert.Contains("row:\n    *Noisy neighbours*\n", screens[^10]);
+                "tap Add", "tap Tap to edit your custom bothers", "tap Delete", "tap Noisy neighbours", "tap Edit", "type 2 = Loud neighbours",
+                "tap Update", "tap Loud neighbours", "tap Delete", "tap Delete", "tap navigation_back.svg"));
+            Assert.Contains("row:\n    *Noisy neighbours*\n", screens[^11]);
+            Assert.Contains("(EditCustomMoodPage) ===\n[1] tap: navigation_back.svg\nEdit/Delete Custom Items\n[2] row:\n  Noisy neighbours\n" +
+                "[3] button \"Edit\" (disabled)\n[4] button \"Delete\" (disabled)", screens[^9]);
             Assert.Contains("editor \"Example: Insomnia\": Noisy neighbours\n[3] button \"Update custom bother\" (disabled)", screens[^7]);
             Assert.Contains("(EditCustomMoodPage) ===\n[1] tap: navigation_back.svg\nEdit/Delete Custom Items\n[2] row:\n  Loud neighbours\n[3] button", screens[^5]);
             Assert.Contains("--- popup (DeletePopupPage) ---\nDelete this item?", screens[^3]);
