@@ -108,7 +108,6 @@ namespace Xamarin.Forms
         public double RowSpacing { get => (double)GetValue(RowSpacingProperty); set => SetValue(RowSpacingProperty, value); }
         public double ColumnSpacing { get => (double)GetValue(ColumnSpacingProperty); set => SetValue(ColumnSpacingProperty, value); }
 
-        public static int GetRow(BindableObject bindable) => (int)bindable.GetValue(RowProperty);
         public static void SetRow(BindableObject bindable, int value) => bindable.SetValue(RowProperty, value);
         public static int GetColumn(BindableObject bindable) => (int)bindable.GetValue(ColumnProperty);
         public static void SetColumn(BindableObject bindable, int value) => bindable.SetValue(ColumnProperty, value);
