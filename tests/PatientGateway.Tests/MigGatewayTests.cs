@@ -198,11 +198,13 @@ namespace PatientGateway.Tests
             var factory = new MigObjectFactory();
             var patient = new GatewayPatient { FullName = "Mrs Mary Smyth", NhsNumber = "9434765870", PracticeCode = "B86001" };
             var weight = factory.Weight(ReadCodedItem.Create("22A..00", "O/E - weight"), 61.2);
+            var note = factory.JournalEntry(ReadCodedItem.Create("8CA..00", "Patient given advice"), 0, null);
             var user = User();
 
-            var xml = OpenHR001OpenHealthRecord.Create(user, factory.PatientDetail(patient, new IEntry[] { factory.Encounter("Home visit"), weight }), PatientIdType.Nhs).ToXml(true);
+            var xml = OpenHR001OpenHealthRecord.Create(user, factory.PatientDetail(patient, new IEntry[] { factory.Encounter("Home visit"), weight, note }), PatientIdType.Nhs).ToXml(true);
             Assert.StartsWith("<openHealthRecord", xml);
             Assert.Contains("<value>61.2</value><units>kg</units>", xml);
+            Assert.Contains("<eventType>OBS</eventType>", xml);
 
             Assert.Throws<ArgumentException>(() => OpenHR001OpenHealthRecord.Create(user,
                 factory.PatientDetail(patient, new IEntry[] { factory.Encounter("Home visit"), factory.Encounter("Other"), weight }), PatientIdType.Nhs));

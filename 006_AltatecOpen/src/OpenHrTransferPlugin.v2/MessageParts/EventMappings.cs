@@ -395,9 +395,17 @@ namespace OpenHrMessage
         private static Boolean AddJournalEntry(OpenHR001Event hrEvent, IEntry entry)
         {
             var record = entry as IJournalEntry;
-            if (record == null || Math.Abs(record.Value) <= double.Epsilon)
+            if (record == null)
             {
                 return false;
+            }
+
+            if (Math.Abs(record.Value) <= double.Epsilon)
+            {
+                // no value, such as a plain note: an observation of its code and text alone
+                hrEvent.eventType = vocEventType.OBS;
+                hrEvent.eventTypeSpecified = true;
+                return true;
             }
 
             hrEvent.eventType = vocEventType.VAL;
