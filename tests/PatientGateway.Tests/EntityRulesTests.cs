@@ -25,6 +25,17 @@ namespace PatientGateway.Tests
             Assert.Equal("John Paul", person.Forenames);
             Assert.Equal("Smith", person.Surname);
             Assert.Equal("Dr John Paul Smith", person.FullName);
+
+            var untitled = new Person { FullName = "John Smith" };
+            Assert.Equal(("", "John", "Smith"), (untitled.Title, untitled.Forenames, untitled.Surname));
+        }
+
+        [Fact]
+        public void ContactsSetOnAPersonWithoutContactsAreKept()
+        {
+            var person = new Person();
+            ((PersonContacts)person.Contacts).MobilePhone = "07700 900123";
+            Assert.Equal("07700 900123", person.Contacts.MobilePhone);
         }
     }
 }

@@ -115,7 +115,7 @@ namespace PatientGateway
 
 		/// <summary>Person contact information</summary>
 		public IContacts Contacts {
-			get { return _contacts ?? new PersonContacts(); }
+			get { return _contacts ?? (_contacts = new PersonContacts()); }
 			set { _contacts = value; }
 		}
         #endregion
@@ -169,7 +169,7 @@ namespace PatientGateway
             string[] parts = formattedString.Split(' ');
             if (parts.Length > splitString.Length)
                 parts = new[] { parts[0], string.Join(" ", parts, 1, parts.Length - 2), parts[parts.Length - 1] };
-            parts.CopyTo(splitString, 0);
+            parts.CopyTo(splitString, splitString.Length - parts.Length);
 
             Title = splitString[0];
             Forenames = splitString[1];
