@@ -108,7 +108,7 @@ namespace InspireShared.dto
             set
             {
                 this._phoneWork = value;
-                if (string.IsNullOrEmpty(this.PhoneCell))
+                if (string.IsNullOrEmpty(this.PhoneHome) && string.IsNullOrEmpty(this.PhoneCell))
                 {
                   this.PhoneNumber = this._phoneWork;
                   this.PhoneTypeID = 3;

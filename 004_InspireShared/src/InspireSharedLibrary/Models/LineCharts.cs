@@ -10,7 +10,7 @@ namespace InspireShared.Models
         /// <summary>
         /// All the values that should go in the chart
         /// </summary>
-        private readonly List<NumericalData> values;
+        public List<NumericalData> values;
         
         /// <summary>
         /// Color of the card
