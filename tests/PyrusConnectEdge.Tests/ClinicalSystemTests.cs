@@ -69,6 +69,16 @@ namespace PyrusConnectEdge.Tests
                 _system.Put("Patient/1", "{}", _headers);
                 _system.Get("Patient/1", _headers);
                 _adapter.Verify(a => a.GetPatient("1"), Times.Exactly(2));
+
+                // A write while a read is under way: what the read brings back is not kept
+                _adapter.Setup(a => a.GetPatient("2")).Returns(() =>
+                {
+                    _system.Put("Patient/2", "{}", _headers);
+                    return "patient 2";
+                });
+                _system.Get("Patient/2", _headers);
+                _system.Get("Patient/2", _headers);
+                _adapter.Verify(a => a.GetPatient("2"), Times.Exactly(2));
             }
             finally
             {

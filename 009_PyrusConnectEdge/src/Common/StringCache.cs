@@ -4,13 +4,15 @@ using System.Threading;
 
 namespace Common
 {
-    // Answers kept by key while the adapter cache is enabled; turning it off drops what every cache kept
+    // Answers kept by key while the adapter cache is enabled; turning it off drops what every cache kept, and an answer
+    // fetched while the cache was cleared is not kept
     public class StringCache
     {
         private static bool _enabled;
         private static int _generation;
         private readonly ConcurrentDictionary<string, string> _values = new ConcurrentDictionary<string, string>();
         private int _valuesGeneration;
+        private int _clears;
 
         public static bool Enabled
         {
@@ -34,15 +36,33 @@ namespace Common
             var generation = _generation;
             if (_valuesGeneration != generation)
             {
-                _values.Clear();
+                Clear();
                 _valuesGeneration = generation;
             }
-            return _values.GetOrAdd(key, k => fetch());
+            string value;
+            if (_values.TryGetValue(key, out value))
+            {
+                return value;
+            }
+            var clears = _clears;
+            value = fetch();
+            lock (_values)
+            {
+                if (clears == _clears)
+                {
+                    _values.TryAdd(key, value);
+                }
+            }
+            return value;
         }
 
         public void Clear()
         {
-            _values.Clear();
+            lock (_values)
+            {
+                _clears++;
+                _values.Clear();
+            }
         }
     }
 }
