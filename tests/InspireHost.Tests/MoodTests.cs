@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using InspireApi;
+using InspireShared.SimsModels;
 using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
@@ -37,6 +38,19 @@ namespace InspireHost.Tests
             Store store = StoreOf(session);
             Assert.True(store.Card("1002", "DailyTaskCard1").RemindMeLater);
             Assert.True(store.Card("1002", "DailyTaskCard4").IsCompleted);
+        }
+
+        // A mood card whose completion the server does not keep (it knows the card by another name) is shown once after
+        // its mood is entered, and slides off the feed.
+        [Fact]
+        public async Task MoodCardNotKeptDoneSlidesOffOnce()
+        {
+            await using HostSession session = await HostSession.StartAsync();
+            StoreOf(session).Seed.DailyTaskCards.Single(c => c.CardName == "MoodSlider").CardName = "DailyTaskCard6";
+
+            string[] screens = session.Run(HostSession.AfterTour("slide slider = 8", "tap Save", "tap Not right now", "show"));
+            Assert.Contains("(HomePage) ===", screens[^1]);
+            Assert.DoesNotContain("How are you doing today?", screens[^1]);
         }
 
         // A mood under 7 goes through the bothers (focus on one of several, its control), a small step and the commitment;
@@ -118,11 +132,14 @@ namespace InspireHost.Tests
         {
             await using HostSession session = await HostSession.StartAsync();
 
+            // The tables hold a small step category twice, so the categories of "I have no control" give it twice.
+            StoreOf(session).Seed.Sets.Add(new Sets { ID = 52, SetName = "SmallStepCategory", Title = "Feeling down", SortOrder = 2 });
             string earlier = DateTime.Today.AddMonths(-3).ToString("MMMM yyyy");
             string[] screens = session.Run(HostSession.AfterTour("slide slider = 4", "tap Save", "tap Family", "tap Next", "tap I have no control", "tap Next",
-                "tap Tap to add your own", "type Example = Go to the park", "tap Add", "tap Next", "tap Do this today", "tap Mood",
+                "tap My own small steps", "tap Tap to add your own", "type Example = Go to the park", "tap Add", "tap Next", "tap Do this today", "tap Mood",
                 "tap I did it", "tap Same", "tap Next", "tap Done", "tap Past results", "pick 2 = " + earlier));
-            Assert.Contains("(BothersControlPage) ===", screens[^15]);
+            Assert.Contains("(BothersControlPage) ===", screens[^16]);
+            Assert.DoesNotContain("Call a friend", screens[^13]);
             Assert.Contains("(HomePage) ===", screens[^8]);
             Assert.Contains("chart: ", screens[^7]);
             Assert.Contains("*Go to the park*\n    [4] button \"I did it\"", screens[^7]);

@@ -41,6 +41,12 @@ namespace InspireHost.Tests
             screens = session.Run();
             Assert.Contains("You have not been placed in a study group yet.", screens[0]);
             Assert.Single(store.Devices, d => d.CaseId == 1004 && !string.IsNullOrEmpty(d.InstallId));
+
+            // Newer tables whose Sets fail to download leave the tables copied before in place.
+            store.Seed.TableUpdates.ForEach(t => t.LastUpdated = DateTime.Now);
+            store.Seed.Sets = null;
+            screens = session.Run("show");
+            Assert.Contains("1-800-555-0142", screens[^1]);
         }
 
         // Each study arm has its own first page, and each of them signs out to the sign-in page: an unknown status
@@ -80,12 +86,15 @@ namespace InspireHost.Tests
         }
 
         // A study survey due: the REDCap survey opens from its message; once sent, the app finds it completed and
-        // shows the thank-you message, and tells the API the baseline survey is complete.
-        [Fact]
-        public async Task SurveyDueIsTakenThenThanked()
+        // shows the thank-you message, and tells the API the survey is complete (the baseline's or a later period's).
+        [Theory]
+        [InlineData(1)]
+        [InlineData(2)]
+        public async Task SurveyDueIsTakenThenThanked(int period)
         {
             await using HostSession session = await HostSession.StartAsync();
             Store store = session.Api.Services.GetRequiredService<Store>();
+            store.User("1003").Survey.PatientProtocol.CurrentPeriod = period;
 
             string[] screens = session.Run(HostSession.SignIn("survey")
                 .Concat(new[] { "tap Take the survey", "tap Submit survey" }).ToArray());

@@ -50,6 +50,7 @@ namespace InspirePhone.Tests
                 if (element is Page page && ViewModelLocator.GetAutowireViewModel(page) == true)
                 {
                     Assert.Equal(type.Name.Replace("Page", "ViewModel"), page.BindingContext?.GetType().Name);
+                    Assert.NotEmpty(page.BindingContext.GetType().GetConstructors()); // Prism.DryIoc builds public constructors only
                 }
             }
             Assert.True(types.Count() > 60);

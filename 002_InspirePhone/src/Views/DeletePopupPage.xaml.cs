@@ -40,7 +40,7 @@ namespace InspirePhone.Views
             BindingContext = new DeletePopupViewModel(_navigationService, apiService);
         }
 
-        private void DeleteButton_Clicked(object sender, EventArgs e)
+        private async void DeleteButton_Clicked(object sender, EventArgs e)
         {
             var navFrom = _navParams["navigatedFrom"].ToString();
 
@@ -62,7 +62,7 @@ namespace InspirePhone.Views
                 _appointment.Notes = _navParams["notes"].ToString();
                 _appointment.PatientId = Convert.ToInt32(_navParams["caseid"]);
 
-                JsonToObject<CentaurAppointment>.PutAsync(_apiService, "centaur/Appointment/" + _context, JsonConvert.SerializeObject(_appointment));
+                await JsonToObject<CentaurAppointment>.PutAsync(_apiService, "centaur/Appointment/" + _context, JsonConvert.SerializeObject(_appointment));
 
                 PopupNavigation.Instance.PopAsync(true);
 
@@ -78,7 +78,7 @@ namespace InspirePhone.Views
 
                 var fhirId = _navParams["fhirId"].ToString();
 
-                JsonToObject<CentaurCondition>.DeleteAsync(_apiService, "centaur/Condition/" + fhirId);
+                await JsonToObject<CentaurCondition>.DeleteAsync(_apiService, "centaur/Condition/" + fhirId);
 
                 string text = _navParams["text"].ToString();
                 if (_navParams["rootNavFrom"].ToString().Contains("Bothers"))

@@ -8,7 +8,7 @@ using InspirePhone.Interfaces;
 
 namespace InspirePhone.Services
 {
-    class ApiService : IApiService
+    public class ApiService : IApiService
     {
         HttpClient _client;
         readonly string apiBase = Environment.GetEnvironmentVariable("INSPIRE_API_BASE") ?? "https://api.example/";

@@ -64,7 +64,7 @@ namespace InspirePhone.ViewModels
 
         #region -- Overrides --
 
-        internal NotificationSettingsViewModel(INavigationService navigationService, 
+        public NotificationSettingsViewModel(INavigationService navigationService, 
                                                IPageDialogService dialogService, 
                                                IApiService apiService,
                                                ILocalDbService localDbService) : base(navigationService, apiService)

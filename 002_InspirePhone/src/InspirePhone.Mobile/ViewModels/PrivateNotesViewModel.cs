@@ -63,7 +63,7 @@ namespace InspirePhone.ViewModels
 
         #region -- Overrides --
         
-        internal PrivateNotesViewModel(INavigationService navigationService,
+        public PrivateNotesViewModel(INavigationService navigationService,
                                        IPageDialogService dialogService,
                                        IApiService apiService,
                                        ILocalDbService localDbService) : base(navigationService, apiService)

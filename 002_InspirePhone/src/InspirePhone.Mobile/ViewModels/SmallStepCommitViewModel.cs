@@ -63,7 +63,7 @@ namespace InspirePhone.ViewModels
 
         #region -- Overrides -- 
 
-        internal SmallStepCommitViewModel(INavigationService navigationService,
+        public SmallStepCommitViewModel(INavigationService navigationService,
                                           IPageDialogService dialogService, 
                                           IApiService apiService,
                                           ILocalDbService localDbService) : base(navigationService, apiService)

@@ -45,7 +45,7 @@ namespace InspirePhone.ViewModels
 
         #region -- Overrides --
 
-        internal SmallStepResultViewModel(INavigationService navigationService,
+        public SmallStepResultViewModel(INavigationService navigationService,
                                           IPageDialogService dialogService,
                                           IApiService apiService,
                                           ILocalDbService localDbService) : base(navigationService, apiService)

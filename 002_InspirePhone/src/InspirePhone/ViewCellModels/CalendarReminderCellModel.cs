@@ -138,7 +138,7 @@ namespace InspirePhone.ViewCellModels
             }
 
             AllAppointmentsIsVisible = false;
-            viewMoreIsVisible = (CountAppointments > 2) ? true : false;
+            ViewMoreIsVisible = (CountAppointments > 2) ? true : false;
             ViewMoreText = $"View {CountAppointments - 2} more appointments";
             ViewCommand = ViewMoreAppointments;
         }

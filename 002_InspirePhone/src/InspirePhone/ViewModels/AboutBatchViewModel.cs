@@ -51,7 +51,7 @@ namespace InspirePhone.ViewModels
         private int otherOrgansListHeight;
         private int otherHealthListHeight;
 
-        internal AboutBatchViewModel(INavigationService navigationService, ILocalDbService localDbService, IApiService apiService) : base(navigationService, apiService)
+        public AboutBatchViewModel(INavigationService navigationService, ILocalDbService localDbService, IApiService apiService) : base(navigationService, apiService)
         {
             _localDbService = localDbService;
 

@@ -30,7 +30,7 @@ namespace InspirePhone.ViewModels
         public bool ShowBackButton =>  false;
         private readonly DailyTaskModelBuilder dailyTaskModelBuilder;
 
-        internal HomeViewModel(
+        public HomeViewModel(
             INavigationService navigationService,
             IPageDialogService dialogService,
             IApiService apiService,
@@ -163,7 +163,7 @@ namespace InspirePhone.ViewModels
                         HomeCard completedCardToAdd = new HomeCard(HomeCard.CellType.CompletedCard, completedCardCellModel);
                         completedCardsList.Add(completedCardToAdd);
                     }
-                    else
+                    else if (dailyCard.CardName != SessionHelper.DailyTaskCompleted)
                     {
                         AddTransitionBehavior(card);
                         cachedCards.Add(card);

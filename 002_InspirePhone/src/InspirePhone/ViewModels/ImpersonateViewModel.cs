@@ -16,7 +16,7 @@ namespace InspirePhone.ViewModels
         public bool ShowBackButton => false;
         public Command NextCommand { get; }
 
-        internal ImpersonateViewModel(INavigationService navigationService,
+        public ImpersonateViewModel(INavigationService navigationService,
             IApiService apiService) : base(navigationService, apiService)
         {
             Title = "Impersonate Page";

@@ -38,7 +38,7 @@ namespace InspirePhone.ViewModels
 
         public bool ShowBackButton => true;
 
-        internal LabTestDetailsViewModel(
+        public LabTestDetailsViewModel(
             INavigationService navigationService,
             IPageDialogService dialogService,
             IApiService apiService,

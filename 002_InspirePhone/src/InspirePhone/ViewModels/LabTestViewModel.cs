@@ -39,7 +39,7 @@ namespace InspirePhone.ViewModels
         private bool enableMultiSelect;
         private bool showOtherEntry;
 
-        internal LabTestViewModel(INavigationService navigationService, IPageDialogService dialogService, IApiService apiService, ILocalDbService localDbService)
+        public LabTestViewModel(INavigationService navigationService, IPageDialogService dialogService, IApiService apiService, ILocalDbService localDbService)
             : base(navigationService, apiService)
         {
             _dialogService = dialogService;

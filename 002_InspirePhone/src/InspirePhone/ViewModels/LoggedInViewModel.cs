@@ -20,7 +20,7 @@ namespace InspirePhone.ViewModels
 
         public Command GoHome { get; }
 
-        internal LoggedInViewModel(INavigationService navigationService, ILocalDbService localDbService, IApiService apiService) : base(navigationService, apiService)
+        public LoggedInViewModel(INavigationService navigationService, ILocalDbService localDbService, IApiService apiService) : base(navigationService, apiService)
         {
             _localDbService = localDbService;
         }
@@ -202,34 +202,41 @@ namespace InspirePhone.ViewModels
 
         private async Task RebuildTablesAsync()
         {
-            _localDbService.DropAllTables();
-
-            _localDbService.CreateAllTables();
-
             var formatString = "phone/GetDataByTableName?tablename={0}";
             var tableName = "TableUpdates";
             var url = string.Format(formatString, tableName);
             var tableUpdates = await JsonToObject<System.Collections.Generic.List<TableUpdates>>.GetAsync(_apiService, url);
-            _localDbService.AddTableUpdates(tableUpdates);
 
             tableName = "Sets";
             url = string.Format(formatString, tableName);
             var sets = await JsonToObject<System.Collections.Generic.List<Sets>>.GetAsync(_apiService, url);
-            _localDbService.AddSets(sets);
 
             tableName = "MhapItems";
             url = string.Format(formatString, tableName);
             var mhapItems = await JsonToObject<System.Collections.Generic.List<MhapItems>>.GetAsync(_apiService, url);
-            _localDbService.AddMhapItems(mhapItems);
 
             tableName = "MhapItemLinks";
             url = string.Format(formatString, tableName);
             var mhapItemLinks = await JsonToObject<System.Collections.Generic.List<MhapItemLinks>>.GetAsync(_apiService, url);
-            _localDbService.AddMhapItemLinks(mhapItemLinks);
 
             tableName = "SetsParentChild";
             url = string.Format(formatString, tableName);
             var setsParentChild = await JsonToObject<System.Collections.Generic.List<SetsParentChild>>.GetAsync(_apiService, url);
+
+            // the tables are replaced only once every one has come; else the app keeps those it has and tries again next time
+            if (tableUpdates == null || sets == null || mhapItems == null || mhapItemLinks == null || setsParentChild == null)
+            {
+                throw new InvalidOperationException("The tables could not be downloaded");
+            }
+
+            _localDbService.DropAllTables();
+
+            _localDbService.CreateAllTables();
+
+            _localDbService.AddTableUpdates(tableUpdates);
+            _localDbService.AddSets(sets);
+            _localDbService.AddMhapItems(mhapItems);
+            _localDbService.AddMhapItemLinks(mhapItemLinks);
             _localDbService.AddSetsParentChild(setsParentChild);
 
             _localDbService.CreateAppointmentTypeData();

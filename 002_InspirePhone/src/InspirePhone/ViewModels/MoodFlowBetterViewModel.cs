@@ -12,7 +12,7 @@ namespace InspirePhone.ViewModels
     {
         public bool ShowBackButton  => false;
 
-        internal MoodFlowBetterViewModel(INavigationService navigationService, IPageDialogService dialogService, IApiService apiService,
+        public MoodFlowBetterViewModel(INavigationService navigationService, IPageDialogService dialogService, IApiService apiService,
             ILocalDbService localDbService) : base(navigationService, apiService)
         {
             Title = "Mood Flow Better Page";

@@ -14,7 +14,7 @@ namespace InspirePhone.ViewModels
 
         public bool ShowBackButton  => false;
 
-        internal MoodFlowWorseSameViewModel(INavigationService navigationService, ILocalDbService localDbService, IApiService apiService) : base(navigationService, apiService)
+        public MoodFlowWorseSameViewModel(INavigationService navigationService, ILocalDbService localDbService, IApiService apiService) : base(navigationService, apiService)
         {
             _localDbService = localDbService;
         }

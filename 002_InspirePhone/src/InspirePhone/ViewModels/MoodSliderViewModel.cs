@@ -24,7 +24,7 @@ namespace InspirePhone.ViewModels
 
         public bool ShowBackButton  => false;
 
-        internal MoodSliderViewModel(INavigationService navigationService, ILocalDbService localDbService, IApiService apiService) :
+        public MoodSliderViewModel(INavigationService navigationService, ILocalDbService localDbService, IApiService apiService) :
             base(navigationService, apiService)
         {
             _localDbService = localDbService;

@@ -11,7 +11,7 @@ namespace InspirePhone.ViewModels
     {
         public bool ShowBackButton  => false;
 
-        internal MoodSuccessViewModel(INavigationService navigationService, IApiService apiService) 
+        public MoodSuccessViewModel(INavigationService navigationService, IApiService apiService) 
             : base(navigationService, apiService)
         {
             Title = "Nicely done!";

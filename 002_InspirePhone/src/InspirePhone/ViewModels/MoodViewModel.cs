@@ -26,7 +26,7 @@ namespace InspirePhone.ViewModels
         private List<HomeCard> cachedCards;
         public bool ShowBackButton  => false;
 
-        internal MoodViewModel(INavigationService navigationService, ILocalDbService localDbService, IApiService apiService) :
+        public MoodViewModel(INavigationService navigationService, ILocalDbService localDbService, IApiService apiService) :
             base(navigationService, apiService)
         {
             _localDbService = localDbService;

@@ -76,7 +76,7 @@ namespace InspirePhone.ViewModels
         /// <param name="dialogService"></param>
         /// <param name="apiService"></param>
         /// <param name="localDbService"></param>
-        internal SmallStepViewModel(INavigationService navigationService,
+        public SmallStepViewModel(INavigationService navigationService,
                                     IPageDialogService dialogService,
                                     IApiService apiService,
                                     ILocalDbService localDbService) : base(navigationService, apiService)
@@ -268,7 +268,7 @@ namespace InspirePhone.ViewModels
             ObservableCollection<SelectableObservableCollection<string>> smallStepsList = new ObservableCollection<SelectableObservableCollection<string>>();
 
             List<CentaurCondition> customConditions = await JsonToObject<List<CentaurCondition>>.GetAsync(_apiService, "/centaur/ConditionByCaseId?caseId=" + CaseId + "&type=SmallStep&maxRows=");
-            foreach (Sets category in SmallStepCategorySet)
+            foreach (Sets category in SmallStepCategorySet.GroupBy(x => x.ID).Select(group => group.First()))
             {
                 smallStepsList.Add(new SelectableObservableCollection<string>(
                                         _localDbService.GetSetChildren(category.ID)

@@ -135,7 +135,7 @@ namespace InspirePhone.ViewModels
         /// <param name="navigationService"></param>
         /// <param name="localDbService"></param>
         /// <param name="apiService"></param>
-        internal SurveyMessageViewModel(INavigationService navigationService, ILocalDbService localDbService,  IApiService apiService) : base(navigationService, apiService)
+        public SurveyMessageViewModel(INavigationService navigationService, ILocalDbService localDbService,  IApiService apiService) : base(navigationService, apiService)
         {
             _localDbService = localDbService;
 

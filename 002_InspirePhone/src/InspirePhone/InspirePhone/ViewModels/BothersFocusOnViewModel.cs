@@ -16,7 +16,7 @@ namespace InspirePhone.ViewModels
         readonly IPageDialogService _dialogService;
         readonly ILocalDbService _localDbService;
 
-        internal BothersFocusOnViewModel(INavigationService navigationService,
+        public BothersFocusOnViewModel(INavigationService navigationService,
                                IPageDialogService dialogService,
                                ApiService apiService,
                                ILocalDbService localDbService) : base(navigationService, apiService)

@@ -21,7 +21,7 @@ namespace InspirePhone.ViewModels
         readonly IPageDialogService _dialogService;
         readonly ILocalDbService _localDbService;
 
-        internal BothersViewModel(INavigationService navigationService, 
+        public BothersViewModel(INavigationService navigationService, 
                                     IPageDialogService dialogService,
                                     IApiService apiService,
                                     ILocalDbService localDbService) : base(navigationService, apiService)

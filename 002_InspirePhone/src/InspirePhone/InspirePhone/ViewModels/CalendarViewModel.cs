@@ -21,7 +21,7 @@ namespace InspirePhone.ViewModels
         readonly INavigationService internalNavigationService;
         readonly ILocalDbService _localDbService;
 
-        internal CalendarViewModel(INavigationService navigationService,
+        public CalendarViewModel(INavigationService navigationService,
                                ApiService apiService,
                                ILocalDbService localDbService) : base(navigationService, apiService)
         {

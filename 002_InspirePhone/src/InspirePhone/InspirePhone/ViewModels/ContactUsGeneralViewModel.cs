@@ -17,7 +17,7 @@ namespace InspirePhone.ViewModels
         string contactEmail;
         string contactMail;
         public bool ShowBackButton => true;
-        internal ContactUsGeneralViewModel(INavigationService navigationService, ILocalDbService localDbService, IApiService apiService)
+        public ContactUsGeneralViewModel(INavigationService navigationService, ILocalDbService localDbService, IApiService apiService)
             : base(navigationService, apiService)
         {
             _localDbService = localDbService;

@@ -21,7 +21,7 @@ namespace InspirePhone.ViewModels
         string contactEmail;
         string contactMail;
         public bool ShowBackButton => true;
-        internal ContactsViewModel(
+        public ContactsViewModel(
             INavigationService navigationService,
             IPageDialogService dialogService,
             IApiService apiService,

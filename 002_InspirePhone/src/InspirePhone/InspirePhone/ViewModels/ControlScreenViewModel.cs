@@ -8,7 +8,7 @@ namespace InspirePhone.ViewModels
     public class ControlScreenViewModel
     {
         public readonly INavigationService navService;
-        internal ControlScreenViewModel(INavigationService navigationService)
+        public ControlScreenViewModel(INavigationService navigationService)
         {
             navService = navigationService;
         }

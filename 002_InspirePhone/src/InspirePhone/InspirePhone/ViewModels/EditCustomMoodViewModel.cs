@@ -26,7 +26,7 @@ namespace InspirePhone.ViewModels
         NavigationParameters popupNavParams;
         string navFrom;
         public bool ShowBackButton => true;
-        internal EditCustomMoodViewModel(INavigationService navigationService, ILocalDbService localDbService, IApiService apiService)
+        public EditCustomMoodViewModel(INavigationService navigationService, ILocalDbService localDbService, IApiService apiService)
             : base(navigationService, apiService)
         {
             _localDbService = localDbService;

@@ -19,7 +19,7 @@ namespace InspirePhone.ViewModels
 
         readonly ILocalDbService _localDbService;
 
-        internal SurveyViewModel(INavigationService navigationService, ILocalDbService localDbService, IApiService apiService) : base(navigationService, apiService)
+        public SurveyViewModel(INavigationService navigationService, ILocalDbService localDbService, IApiService apiService) : base(navigationService, apiService)
         {
             _localDbService = localDbService;
         }
@@ -184,7 +184,7 @@ namespace InspirePhone.ViewModels
             }
             else
             {
-                url = string.Format("/survey/" + CaseId);
+                url = string.Format("/survey/complete/" + CaseId);
             }
 
             return await JsonToObject<bool>.GetAsync(_apiService, url);

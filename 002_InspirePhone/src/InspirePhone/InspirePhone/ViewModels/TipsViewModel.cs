@@ -22,7 +22,7 @@ namespace InspirePhone.ViewModels
         public bool ShowBackButton => true;
 
         KeyValuePair<int, string> selectedFilter;
-        internal TipsViewModel(INavigationService navigationService, IApiService apiService, ILocalDbService localDbService) : base(navigationService, apiService)
+        public TipsViewModel(INavigationService navigationService, IApiService apiService, ILocalDbService localDbService) : base(navigationService, apiService)
         {
             _localDbService = localDbService;
             Title = "Tips";

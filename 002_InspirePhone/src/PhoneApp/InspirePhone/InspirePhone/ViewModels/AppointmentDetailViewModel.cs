@@ -26,7 +26,7 @@ namespace InspirePhone.ViewModels
 
         public bool ShowBackButton => true;
 
-        internal AppointmentDetailViewModel(INavigationService navigationService, ILocalDbService localDbService,
+        public AppointmentDetailViewModel(INavigationService navigationService, ILocalDbService localDbService,
             IApiService apiService) : base(navigationService, apiService)
         {
             _localDbService = localDbService;

@@ -12,7 +12,7 @@ namespace InspirePhone.ViewModels
         IArticleService _articleService;
         Article selectedArticle;
 
-        public ObservableCollection<Article> Articles { get; set; }
+        public ObservableCollection<Article> Articles { get; } = new ObservableCollection<Article>();
 
         public Article SelectedArticle
         {
@@ -43,7 +43,7 @@ namespace InspirePhone.ViewModels
 
         async Task GetArticles()
         {
-            Articles = new ObservableCollection<Article>();
+            Articles.Clear();
 
             var articles = await _articleService.GetArticlesAsync();
             foreach (var a in articles)

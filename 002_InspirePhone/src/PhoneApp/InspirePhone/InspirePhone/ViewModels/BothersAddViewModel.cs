@@ -32,7 +32,7 @@ namespace InspirePhone.ViewModels
 
         public bool ShowBackButton => false;
 
-        internal BothersAddViewModel(INavigationService navigationService,
+        public BothersAddViewModel(INavigationService navigationService,
             IPageDialogService dialogService,
             IApiService apiService,
                              ILocalDbService localDbService)

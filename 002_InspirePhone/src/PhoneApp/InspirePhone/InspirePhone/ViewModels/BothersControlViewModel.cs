@@ -28,7 +28,7 @@ namespace InspirePhone.ViewModels
         public ICommand NextCommand => new Command(async () => await NextButtonTapped());
         public ICommand BothersControlItemCommand => new Command<SelectableItem>(BothersControlItemTapped);
 
-        internal BothersControlViewModel(INavigationService navigationService,
+        public BothersControlViewModel(INavigationService navigationService,
             IPageDialogService dialogService,
             IApiService apiService,
                                 ILocalDbService localDbService)
