@@ -1,5 +1,5 @@
 // The host program for the phone app: it plays Android's part (the system, the device and the renderers), starting
-// the launcher activity of the app's Android head (InspirePhone.Droid, part 003), then showing each screen as text and
+// the launcher activity of the app's Android head (InspirePhone.Droid), then showing each screen as text and
 // taking the person's actions from standard input, one a line (Host.Help lists them; a file of them scripts a run).
 using System;
 using System.Reflection;

@@ -1,4 +1,4 @@
-// Stand-in for Android (Mono.Android, with Android.Support.V4.Content) as part 003 uses it: the activity and the
+// Stand-in for Android (Mono.Android, with Android.Support.V4.Content) as InspirePhone.Droid uses it: the activity and the
 // attributes that make the manifest, Bundle, Context with its Resources (found by name in the app's Resource class,
 // drawables read from Resources/drawable beside the program), the window, views and Linkify. The host program plays
 // the system: it creates the launcher activity and calls PerformCreate, PerformStart and OnBackPressed.

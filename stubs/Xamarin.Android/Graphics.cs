@@ -1,4 +1,4 @@
-// Stand-in for Android.Graphics and its drawables (Mono.Android) as part 003's renderers use them: colors, paints,
+// Stand-in for Android.Graphics and its drawables (Mono.Android) as InspirePhone.Droid's renderers use them: colors, paints,
 // shapes and the drawables made from them keep the values they are given (nothing is drawn); bitmaps are real, decoded
 // and scaled by the served SkiaSharp.
 using System.IO;
