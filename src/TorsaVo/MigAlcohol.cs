@@ -29,7 +29,7 @@ namespace TorsaVo
             this.AlcoholUnits = alcoholUnits;
 
             if (this.Status == AlcoholStatus.Undefined)
-                this.Status = this.SetStatusFromReadCode();
+                this.Status = this.StatusFromReadCode();
         }
 
         protected MigAlcohol(resultsEntity entity) : base(entity)
@@ -71,7 +71,7 @@ namespace TorsaVo
         }
 
 
-        private AlcoholStatus SetStatusFromReadCode()
+        private AlcoholStatus StatusFromReadCode()
         {
             if (this.ReadCode == null)
                 return AlcoholStatus.Undefined;
