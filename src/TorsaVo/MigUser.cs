@@ -11,7 +11,7 @@ namespace TorsaVo
             if (user == null)
                 return null;
 
-            var mig = new MigUser
+            return new MigUser
             {
                 SystemIdentity = user.SystemIdentity,
                 SystemType = user.SystemType,
@@ -31,8 +31,6 @@ namespace TorsaVo
                 ServiceContextName = user.ServiceContextName,
                 Permissions = user.Permissions
             };
-
-            return mig;
         }
 
         public void SetPermissionsFromActivities(System.Collections.Generic.IEnumerable<Activity> activities)
