@@ -140,8 +140,7 @@ namespace PatientGateway
         protected virtual IAddress GetDefaultAddress()
         {
 			if ( AddressList.Count <= 0 ) {
-				IAddress address = new PersonAddress();
-				return address;
+				return new PersonAddress();
 			}
 			else
 				return AddressList[ 0 ];
