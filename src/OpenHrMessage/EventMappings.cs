@@ -98,7 +98,7 @@ namespace OpenHrMessage
         {
             var readCoded = Utils.CodeQualifiedFromEntryType(entry);
             var displayTerm = readCoded == null ? null : readCoded.displayName;
-            var hrEvent = new OpenHR001HealthDomainEvent
+            return new OpenHR001HealthDomainEvent
             {
                 updateMode = vocUpdateMode.add,
                 id = Utils.NewGuid(),
@@ -113,8 +113,6 @@ namespace OpenHrMessage
                 associatedText = Utils.AssociatedFreeText(entry),
                 organisation = new[] { OrganisationGuid },
             };
-
-            return hrEvent;
         }
 
         private static IEnumerable<OpenHR001HealthDomainEvent> ExtendEvent(OpenHR001Event hrEvent, IEntry entry)

@@ -183,13 +183,11 @@ namespace OpenHrMessage {
                 displayName = $"{user.SystemType} : {user.SystemIdentity}"
             };
 
-            author = new OpenHR001MessageAuthor()
+            return new OpenHR001MessageAuthor()
             {
                 organisation = _organisationGuid,
                 system = system
             };
-
-            return author;
         }
 
         private static OpenHR001ContentSpecification DeprecatedSpecificationValue()
