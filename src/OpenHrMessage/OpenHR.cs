@@ -439,8 +439,8 @@ namespace OpenHrMessage {
                 {
                     updateMode = vocUpdateMode.none,
                     id = _clinicians.UserRoleGuid,
-                    name = "MOBILE_ACCESS",
-                    userCategory = Utils.UncodedDtCode("MOBILE_ACCESS"),
+                    name = ClinicianList.UserRole,
+                    userCategory = Utils.UncodedDtCode(ClinicianList.UserRole),
                     organisation = _organisationGuid,
                     confidentialityPolicy = NonConfidentialConfidentialityPolicy
                 },
@@ -448,8 +448,8 @@ namespace OpenHrMessage {
                 {
                     updateMode = vocUpdateMode.none,
                     id = _clinicians.ClinicianRoleGuid,
-                    name = "Partner",
-                    userCategory = Utils.UncodedDtCode("Partner"),
+                    name = ClinicianList.ClinicianRole,
+                    userCategory = Utils.UncodedDtCode(ClinicianList.ClinicianRole),
                     organisation = _organisationGuid,
                     confidentialityPolicy = NonConfidentialConfidentialityPolicy
                 }

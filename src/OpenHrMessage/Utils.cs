@@ -188,7 +188,7 @@ namespace OpenHrMessage
 
             return new dtCodeQualified
             {
-                codeSystem = vocCodeSystem.Item21684011138832162,
+                codeSystem = Read2,
                 code = codedItem.FullCode,
                 displayName = codedItem.Description,
                 qualifier = qualifiers
@@ -208,7 +208,7 @@ namespace OpenHrMessage
             }
 
             string code = string.IsNullOrEmpty(codedItem.DrugCode) ? codedItem.Code : codedItem.DrugCode;
-            vocCodeSystem codeSystem = string.IsNullOrEmpty(code) ? vocCodeSystem.UNKNOWN : code == codedItem.DrugCode ? vocCodeSystem.Item21684011138832132415 : Read2;
+            vocCodeSystem codeSystem = string.IsNullOrEmpty(code) ? vocCodeSystem.UNKNOWN : code == codedItem.DrugCode ? Snomed : Read2;
             return new OpenHR001Allergy
             {
                 targetDrug = new dtCode
@@ -234,7 +234,7 @@ namespace OpenHrMessage
 
             dtCodeQualified codeQualified = new dtCodeQualified
             {
-                codeSystem = vocCodeSystem.Item21684011138832132415,
+                codeSystem = Snomed,
                 code = codedItem.DrugCode,
                 displayName = codedItem.Description
             };
@@ -245,7 +245,7 @@ namespace OpenHrMessage
                 {
                     new dtCodeQualified
                     {
-                        codeSystem = vocCodeSystem.Item21684011138832162,
+                        codeSystem = Read2,
                         code = codedItem.Code,
                         displayName = codedItem.Description
                     }
@@ -503,7 +503,7 @@ namespace OpenHrMessage
 
             return new OpenHR001LocationType
             {
-                codeSystem = vocCodeSystem.Item21684011138832162,
+                codeSystem = Read2,
                 code = codedItem.FullCode,
                 displayName = codedItem.Description
             };
