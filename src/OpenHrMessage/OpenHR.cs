@@ -183,13 +183,11 @@ namespace OpenHrMessage {
                 displayName = $"{user.SystemType} : {user.SystemIdentity}"
             };
 
-            author = new OpenHR001MessageAuthor()
+            return new OpenHR001MessageAuthor()
             {
                 organisation = _organisationGuid,
                 system = system
             };
-
-            return author;
         }
 
         private static OpenHR001ContentSpecification DeprecatedSpecificationValue()
@@ -441,8 +439,8 @@ namespace OpenHrMessage {
                 {
                     updateMode = vocUpdateMode.none,
                     id = _clinicians.UserRoleGuid,
-                    name = "MOBILE_ACCESS",
-                    userCategory = Utils.UncodedDtCode("MOBILE_ACCESS"),
+                    name = ClinicianList.UserRole,
+                    userCategory = Utils.UncodedDtCode(ClinicianList.UserRole),
                     organisation = _organisationGuid,
                     confidentialityPolicy = NonConfidentialConfidentialityPolicy
                 },
@@ -450,8 +448,8 @@ namespace OpenHrMessage {
                 {
                     updateMode = vocUpdateMode.none,
                     id = _clinicians.ClinicianRoleGuid,
-                    name = "Partner",
-                    userCategory = Utils.UncodedDtCode("Partner"),
+                    name = ClinicianList.ClinicianRole,
+                    userCategory = Utils.UncodedDtCode(ClinicianList.ClinicianRole),
                     organisation = _organisationGuid,
                     confidentialityPolicy = NonConfidentialConfidentialityPolicy
                 }
