@@ -59,7 +59,7 @@ namespace com.mireto.pyrusconnect.edge
             AdapterType = adapterType;
         }
 
-        protected abstract IPlugin GetClinicalSystem(string conncectionString);
+        protected abstract IPlugin GetClinicalSystem(string connectionString);
 
         public virtual IPlugin Add(string connectionString)
         {

@@ -60,7 +60,7 @@ namespace com.mireto.pyrusconnect.edge
             }
             catch (JsonReaderException readException)
             {
-                throw new ArgumentException("Headers must be a valid JSON array", readException); ;
+                throw new ArgumentException("Headers must be a valid JSON array", readException);
             }
 
         }
