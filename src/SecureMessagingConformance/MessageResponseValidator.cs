@@ -53,14 +53,12 @@ namespace SecureMessagingConformance
                 totalResult.Add(new ResultItem() { Message = $"Error while processing messages. {ex.Message}" });
             }
 
-            var result = new Hl7MessageValidatorResult()
+            return new Hl7MessageValidatorResult()
             {
                 ConformanceTest = "MP6 - Create RRI_I12 and ACK_T02 messages",
                 TestDescription = "Check messageIds returned match messageIds for collection of generated messages",
                 Results = totalResult
             };
-
-            return result;
         }
     }
 }
