@@ -21,7 +21,7 @@ namespace InspirePhone.Droid
             if (e.OldElement == null)
             {
                 // Add border
-                Control.Background = (Drawable)HutchOutlineShape.GetOutline();
+                Control.Background = HutchOutlineShape.GetOutline();
             }
         }
     }

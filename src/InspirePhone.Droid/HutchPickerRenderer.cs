@@ -26,7 +26,7 @@ namespace InspirePhone.Droid
             if (e.OldElement == null)
             {
                 // Add border
-                Control.Background = (Drawable)HutchOutlineShape.GetOutline();
+                Control.Background = HutchOutlineShape.GetOutline();
             }
 
 
@@ -54,7 +54,7 @@ namespace InspirePhone.Droid
         {
             int resID = Resources.GetIdentifier(imagePath, "drawable", Context.PackageName);
             Bitmap BitimageButton = ((BitmapDrawable)ContextCompat.GetDrawable(Context, resID)).Bitmap;
-            BitmapDrawable buttonDrawable = new BitmapDrawable(Resources, Bitmap.CreateScaledBitmap(BitimageButton, (int)50, (int)40, true));
+            BitmapDrawable buttonDrawable = new BitmapDrawable(Resources, Bitmap.CreateScaledBitmap(BitimageButton, 50, 40, true));
             buttonDrawable.Gravity = GravityFlags.Right;
             return buttonDrawable;
         }

@@ -20,7 +20,7 @@ namespace InspirePhone.Droid
             if (e.OldElement == null)
             {
                 // Add border
-                Control.Background = (Drawable)HutchOutlineShape.GetOutline();
+                Control.Background = HutchOutlineShape.GetOutline();
             }
         }
     }
