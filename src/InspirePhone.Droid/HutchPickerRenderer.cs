@@ -53,8 +53,8 @@ namespace InspirePhone.Droid
         BitmapDrawable GetDrawable(string imagePath)
         {
             int resID = Resources.GetIdentifier(imagePath, "drawable", Context.PackageName);
-            Bitmap BitimageButton = ((BitmapDrawable)ContextCompat.GetDrawable(Context, resID)).Bitmap;
-            BitmapDrawable buttonDrawable = new BitmapDrawable(Resources, Bitmap.CreateScaledBitmap(BitimageButton, 50, 40, true));
+            Bitmap imageBitmap = ((BitmapDrawable)ContextCompat.GetDrawable(Context, resID)).Bitmap;
+            BitmapDrawable buttonDrawable = new BitmapDrawable(Resources, Bitmap.CreateScaledBitmap(imageBitmap, 50, 40, true));
             buttonDrawable.Gravity = GravityFlags.Right;
             return buttonDrawable;
         }
