@@ -78,12 +78,12 @@ namespace InspirePhone.ViewCellModels
             RegExpression = rec.RegExpression;
             ItemType = rec.ItemType;
 
-            TitleLabelWidth = (int)100;
-            TitleLabelHeight = (int)60;
+            TitleLabelWidth = 100;
+            TitleLabelHeight = 60;
 
-            IsCancerWidth = (int)20;
-            IsHeartWidth = (int)20;
-            IsDueWidth = (int)30;
+            IsCancerWidth = 20;
+            IsHeartWidth = 20;
+            IsDueWidth = 30;
 
         }
     }
