@@ -39,9 +39,8 @@ namespace InspirePhone.Behaviors
                 return;
             }
 
-            var cardModel = newValue;
             var scrollToPosition = GetScrollToPositionProperty(view);
-            view.ScrollTo(cardModel, scrollToPosition, true);
+            view.ScrollTo(newValue, scrollToPosition, true);
         }
     }
 }

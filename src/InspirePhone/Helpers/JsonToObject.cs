@@ -19,8 +19,7 @@ namespace InspirePhone.Helpers
                     return default(T);
                 }
 
-                var newObj = JsonConvert.DeserializeObject<T>(json);
-                return newObj;
+                return JsonConvert.DeserializeObject<T>(json);
             }
             catch (Exception)
             {

@@ -83,26 +83,22 @@ namespace InspirePhone.Services
 
         public async Task<string> GetAsync(string path)
         {
-            string result = await CallAsync("Get", path);
-            return result;
+            return await CallAsync("Get", path);
         }
 
         public async Task<string> PostAsync(string path, string content)
         {
-            string result = await CallAsync("Post", path, content);
-            return result;
+            return await CallAsync("Post", path, content);
         }
 
         public async Task<string> PutAsync(string path, string content)
         {
-            string result = await CallAsync("Put", path, content);
-            return result;
+            return await CallAsync("Put", path, content);
         }
 
         public async Task<string> DeleteAsync(string path)
         {
-            string result = await CallAsync("Delete", path);
-            return result;
+            return await CallAsync("Delete", path);
         }
     }
 }

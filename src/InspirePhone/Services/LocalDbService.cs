@@ -318,7 +318,7 @@ namespace InspirePhone.Services
         public List<Sets> GetSetChildren(int id)
             #endregion
         {
-            var result = sqlLite.Table<Sets>()
+            return sqlLite.Table<Sets>()
                         .Join(sqlLite.Table<SetsParentChild>(),
                                         a => a.ID,
                                         b => b.ParentID,
@@ -335,9 +335,6 @@ namespace InspirePhone.Services
                         Title = x.Title,
                         SortOrder = x.SortOrder
                     }).ToList();
-
-       
-            return result;
         }
 
         public List<SetsParentChild> GetSetParentChild()
