@@ -316,7 +316,6 @@ namespace InspirePhone.Services
         }
 
         public List<Sets> GetSetChildren(int id)
-            #endregion
         {
             return sqlLite.Table<Sets>()
                         .Join(sqlLite.Table<SetsParentChild>(),
@@ -341,6 +340,7 @@ namespace InspirePhone.Services
         {
             return sqlLite.Table<SetsParentChild>().ToList();
         }
+        #endregion
 
         #region TableUpdates
 
