@@ -256,19 +256,19 @@ namespace InspirePhone.Helpers
             {
                 links.Add((item.Button3Text, $"{item.Button3Action}&card={card.CardName}"));
                 links.Add((null, null));
-                links.Add(("Remind me later", null));
+                links.Add((ActionTodayCellModel.RemindMeLaterButton, null));
             }
             else if (item.ItemType == "CancerExam" || item.ItemType == "DateCompleted")
             {
                 links.Add((item.Button2Text, item.Button2Action));
                 links.Add((null, null));
-                links.Add(("Remind me later", null));
+                links.Add((ActionTodayCellModel.RemindMeLaterButton, null));
             }
             else if (item.ItemType == "Batch")
             {
                 links.Add((item.Button1Text, item.Button1Action));
                 links.Add((null, null));
-                links.Add(("Remind me later", null));
+                links.Add((ActionTodayCellModel.RemindMeLaterButton, null));
             }
             else // item is not of a known type
             {
@@ -291,7 +291,7 @@ namespace InspirePhone.Helpers
                 {
                     links.Add((null, null));
                 }
-                links.Add(("Remind me later", null));
+                links.Add((ActionTodayCellModel.RemindMeLaterButton, null));
             }
             else if (item.ItemType == "CancerExam" || item.ItemType == "DateCompleted")
             {
@@ -304,7 +304,7 @@ namespace InspirePhone.Helpers
                 {
                     links.Add((null, null));
                 }
-                links.Add(("Remind me later", null));
+                links.Add((ActionTodayCellModel.RemindMeLaterButton, null));
             }
             else if (item.ItemType == "Batch")
             {
@@ -317,7 +317,7 @@ namespace InspirePhone.Helpers
                 {
                     links.Add((null, null));
                 }
-                links.Add(("Remind me later", null));
+                links.Add((ActionTodayCellModel.RemindMeLaterButton, null));
             }
             else // item is not of a known type
             {

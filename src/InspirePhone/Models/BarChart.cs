@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using InspireShared.Models;
 using Xamarin.Forms;
 
 namespace InspirePhone.Models
@@ -65,7 +66,7 @@ namespace InspirePhone.Models
             MetaText = metaText;
 
             IconTextColorMap = new Dictionary<string, string> {
-                { "currentColor", "#4a4a4a" }
+                { "currentColor", AppConstants.TEXT_COLOR }
             };
 
             Values = values;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using InspireShared.Models;
 using Xamarin.Forms;
 
 namespace InspirePhone.Models
@@ -98,7 +99,7 @@ namespace InspirePhone.Models
             ScatterValues = values;
 
             CommentIconTextColorMap = new Dictionary<string, string> {
-                { "currentColor", "#4a4a4a" }
+                { "currentColor", AppConstants.TEXT_COLOR }
             };
         }
 

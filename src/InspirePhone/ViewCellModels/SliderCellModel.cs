@@ -70,7 +70,7 @@ namespace InspirePhone.ViewCellModels
                 LinkText = item.LinkText;
                 LinkAction = item.LinkAction;
                 IconText = "card_mood.svg";
-                IconColor = "#19bb82";
+                IconColor = AppConstants.MOOD_COLOR;
                 SliderLeftText = item.SliderLeftText;
                 SliderRightText = item.SliderRightText;
                 SliderValue = 0;
@@ -82,7 +82,7 @@ namespace InspirePhone.ViewCellModels
                 });
                 CompletedColor = item.CompletedColor;
                 MoodEntryPage = item.MoodEntryPage;
-                HelpText = "Slide the green circle to a number to rate how you are doing.";
+                HelpText = AppConstants.MOOD_SLIDER_HELP_TEXT;
 
             }
             catch (Exception) { }
