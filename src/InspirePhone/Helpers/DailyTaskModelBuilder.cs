@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using InspireData.Home;
 using InspirePhone.Interfaces;
 using InspirePhone.ViewCellModels;
@@ -132,8 +133,8 @@ namespace InspirePhone.Helpers
             return new MoodSlider
             {
                 Title = item.Body,
-                SliderLeftText = System.Linq.Enumerable.FirstOrDefault(labels),
-                SliderRightText = System.Linq.Enumerable.LastOrDefault(labels),
+                SliderLeftText = labels.FirstOrDefault(),
+                SliderRightText = labels.LastOrDefault(),
                 LinkText = item.Button1Text,
                 CompletedColor = item.CompletedColor,
                 MoodEntryPage = "HomePage"
