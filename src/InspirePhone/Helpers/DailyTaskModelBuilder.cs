@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using InspireData.Home;
 using InspirePhone.Interfaces;
 using InspirePhone.ViewCellModels;
@@ -132,8 +133,8 @@ namespace InspirePhone.Helpers
             return new MoodSlider
             {
                 Title = item.Body,
-                SliderLeftText = System.Linq.Enumerable.FirstOrDefault(labels),
-                SliderRightText = System.Linq.Enumerable.LastOrDefault(labels),
+                SliderLeftText = labels.FirstOrDefault(),
+                SliderRightText = labels.LastOrDefault(),
                 LinkText = item.Button1Text,
                 CompletedColor = item.CompletedColor,
                 MoodEntryPage = "HomePage"
@@ -256,19 +257,19 @@ namespace InspirePhone.Helpers
             {
                 links.Add((item.Button3Text, $"{item.Button3Action}&card={card.CardName}"));
                 links.Add((null, null));
-                links.Add(("Remind me later", null));
+                links.Add((ActionTodayCellModel.RemindMeLaterButton, null));
             }
             else if (item.ItemType == "CancerExam" || item.ItemType == "DateCompleted")
             {
                 links.Add((item.Button2Text, item.Button2Action));
                 links.Add((null, null));
-                links.Add(("Remind me later", null));
+                links.Add((ActionTodayCellModel.RemindMeLaterButton, null));
             }
             else if (item.ItemType == "Batch")
             {
                 links.Add((item.Button1Text, item.Button1Action));
                 links.Add((null, null));
-                links.Add(("Remind me later", null));
+                links.Add((ActionTodayCellModel.RemindMeLaterButton, null));
             }
             else // item is not of a known type
             {
@@ -291,7 +292,7 @@ namespace InspirePhone.Helpers
                 {
                     links.Add((null, null));
                 }
-                links.Add(("Remind me later", null));
+                links.Add((ActionTodayCellModel.RemindMeLaterButton, null));
             }
             else if (item.ItemType == "CancerExam" || item.ItemType == "DateCompleted")
             {
@@ -304,7 +305,7 @@ namespace InspirePhone.Helpers
                 {
                     links.Add((null, null));
                 }
-                links.Add(("Remind me later", null));
+                links.Add((ActionTodayCellModel.RemindMeLaterButton, null));
             }
             else if (item.ItemType == "Batch")
             {
@@ -317,7 +318,7 @@ namespace InspirePhone.Helpers
                 {
                     links.Add((null, null));
                 }
-                links.Add(("Remind me later", null));
+                links.Add((ActionTodayCellModel.RemindMeLaterButton, null));
             }
             else // item is not of a known type
             {

@@ -316,9 +316,8 @@ namespace InspirePhone.Services
         }
 
         public List<Sets> GetSetChildren(int id)
-            #endregion
         {
-            var result = sqlLite.Table<Sets>()
+            return sqlLite.Table<Sets>()
                         .Join(sqlLite.Table<SetsParentChild>(),
                                         a => a.ID,
                                         b => b.ParentID,
@@ -335,15 +334,13 @@ namespace InspirePhone.Services
                         Title = x.Title,
                         SortOrder = x.SortOrder
                     }).ToList();
-
-       
-            return result;
         }
 
         public List<SetsParentChild> GetSetParentChild()
         {
             return sqlLite.Table<SetsParentChild>().ToList();
         }
+        #endregion
 
         #region TableUpdates
 
