@@ -60,11 +60,11 @@ namespace InspirePhone.ViewModels
         {
             List<string> Sets = new List<string>();
             Sets = await Task.Run(() => _localDbService?.GetSets("Contacts"));
-            ContactFacebook = Sets[0];
-            ContactTwitter = Sets[1];
-            ContactPhone = Sets[2];
-            ContactEmail = Sets[3];
-            ContactMail = Sets[4];
+            ContactFacebook = Sets[(int)App.eContacts.Facebook];
+            ContactTwitter = Sets[(int)App.eContacts.Twitter];
+            ContactPhone = Sets[(int)App.eContacts.Call_phone];
+            ContactEmail = Sets[(int)App.eContacts.Email_Address];
+            ContactMail = Sets[(int)App.eContacts.Mailing_address];
         }
     }
 }

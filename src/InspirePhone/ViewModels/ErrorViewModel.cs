@@ -84,8 +84,8 @@ namespace InspirePhone.ViewModels
         {
             List<string> Sets = new List<string>();
             Sets = await Task.Run(() => _localDbService.GetSets("Contacts"));
-            ContactPhone = Sets?[2];
-            ContactEmail = Sets?[3];
+            ContactPhone = Sets?[(int)App.eContacts.Call_phone];
+            ContactEmail = Sets?[(int)App.eContacts.Email_Address];
         }
     }
 }

@@ -163,9 +163,9 @@ namespace InspirePhone.ViewModels
             List<string> cList = new List<string>();
             cList = await Task.Run(() => _localDbService.GetSets("Contacts"));
 
-            ContactPhone = cList[2];
-            ContactEmail = cList[3];
-            ContactAddress = cList[4];
+            ContactPhone = cList[(int)App.eContacts.Call_phone];
+            ContactEmail = cList[(int)App.eContacts.Email_Address];
+            ContactAddress = cList[(int)App.eContacts.Mailing_address];
         }
         private async Task GetCompleteURLFromDB()
         {
