@@ -4,6 +4,7 @@ using System.Windows.Input;
 using static InspirePhone.Controls.TabBar;
 using InspirePhone.Helpers;
 using InspirePhone.Interfaces;
+using InspireShared.Models;
 using InspireShared.SimsModels;
 using Newtonsoft.Json;
 using Prism.Navigation;
@@ -57,8 +58,8 @@ namespace InspirePhone.ViewModels
         }
 
         public ICommand EmailsCommand => new Command(async () => await SwitchTappedEmailPromo(IsEmailsSwitchToggled));
-        public ICommand AppointmentsCommand => new Command(async () => await SwitchTapped(2, IsAppointmentsSwitchToggled, _userAttributeAppointments));
-        public ICommand HealthyLivingCommand => new Command(async () => await SwitchTapped(3, IsHealthyLivingSwitchToggled, _userAttributeHealthyLiving));
+        public ICommand AppointmentsCommand => new Command(async () => await SwitchTapped(AppConstants.USER_ATTR_APPOINTMENTS, IsAppointmentsSwitchToggled, _userAttributeAppointments));
+        public ICommand HealthyLivingCommand => new Command(async () => await SwitchTapped(AppConstants.USER_ATTR_HEALTHY_LIVING, IsHealthyLivingSwitchToggled, _userAttributeHealthyLiving));
         
         #endregion
 
@@ -101,8 +102,8 @@ namespace InspirePhone.ViewModels
         {
             bool emailStatus = await JsonToObject<bool>.GetAsync(_apiService, $"user/GetPromoEmail?caseid={CaseId}");
             _userAttributeEmails = emailStatus;
-            _userAttributeAppointments = await JsonToObject<UserAttributeValues>.GetAsync(_apiService, $"user/GetAttributeById?caseid={CaseId}&attributeid=2");
-            _userAttributeHealthyLiving = await JsonToObject<UserAttributeValues>.GetAsync(_apiService, $"user/GetAttributeById?caseid={CaseId}&attributeid=3");
+            _userAttributeAppointments = await JsonToObject<UserAttributeValues>.GetAsync(_apiService, $"user/GetAttributeById?caseid={CaseId}&attributeid={AppConstants.USER_ATTR_APPOINTMENTS}");
+            _userAttributeHealthyLiving = await JsonToObject<UserAttributeValues>.GetAsync(_apiService, $"user/GetAttributeById?caseid={CaseId}&attributeid={AppConstants.USER_ATTR_HEALTHY_LIVING}");
 
             IsEmailsSwitchToggled = _userAttributeEmails == null ? true : _userAttributeEmails;
             IsAppointmentsSwitchToggled = _userAttributeAppointments == null || Convert.ToBoolean(_userAttributeAppointments?.Value);
@@ -131,10 +132,10 @@ namespace InspirePhone.ViewModels
 
             switch (attributeId)
             {
-                case 2:
+                case AppConstants.USER_ATTR_APPOINTMENTS:
                     _userAttributeAppointments = userAttributeValues;
                     break;
-                case 3:
+                case AppConstants.USER_ATTR_HEALTHY_LIVING:
                     _userAttributeHealthyLiving = userAttributeValues;
                     break;
             }

@@ -2,6 +2,7 @@ using System;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using InspirePhone.Interfaces;
+using InspireShared.Models;
 using InspireShared.SimsModels;
 using Newtonsoft.Json;
 using Prism.Navigation;
@@ -99,7 +100,7 @@ namespace InspirePhone.ViewModels
                 var attribute = new UserAttributeValues()
                 {
                     CaseId = int.Parse(CaseId),
-                    AttributeId = 5,
+                    AttributeId = AppConstants.USER_ATTR_PRIVATE_NOTES,
                     Value = NotesText,
                     LastModifiedDate = DateTime.Now
                 };
@@ -117,7 +118,7 @@ namespace InspirePhone.ViewModels
 
         private async Task GetPrivateNotes()
         {
-            UserAttributeValue = await JsonToObject<UserAttributeValues>.GetAsync(_apiService, $"user/GetAttributeById?caseid={CaseId}&attributeid=5");
+            UserAttributeValue = await JsonToObject<UserAttributeValues>.GetAsync(_apiService, $"user/GetAttributeById?caseid={CaseId}&attributeid={AppConstants.USER_ATTR_PRIVATE_NOTES}");
             NotesText = UserAttributeValue?.Value;
         }
     }
