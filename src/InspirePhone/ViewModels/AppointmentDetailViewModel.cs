@@ -251,8 +251,8 @@ namespace InspirePhone.ViewModels
             var appointment =
                 await JsonToObject<CentaurAppointment>.GetAsync(_apiService, $"centaur/Appointment/{fhirId}");
 
-            AppointmentDate = Convert.ToDateTime(appointment.StartDate.DateTime);
-            AppointmentTime = Convert.ToDateTime(appointment.StartDate.DateTime).TimeOfDay;
+            AppointmentDate = appointment.StartDate.DateTime;
+            AppointmentTime = appointment.StartDate.DateTime.TimeOfDay;
             AppointmentLocation = appointment.Location;
             AppointmentNotes = appointment.Notes;
             SelectedAppointmentTypeList =

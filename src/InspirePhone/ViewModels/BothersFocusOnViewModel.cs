@@ -67,7 +67,7 @@ namespace InspirePhone.ViewModels
             var navParams = new NavigationParameters();
             navParams.Add(App.MoodFlowParamKey, MoodFlowData);
 
-            await _navigationService.NavigateAsync($"BothersControlPage", navParams);
+            await _navigationService.NavigateAsync("BothersControlPage", navParams);
         }
 
         void SetHeader()

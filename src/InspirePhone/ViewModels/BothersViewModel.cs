@@ -204,13 +204,13 @@ namespace InspirePhone.ViewModels
         async Task AddOwnBotherTappedAsync()
         {
             var navParams = GetMoodFlowNavParams();
-            await _navigationService.NavigateAsync($"BothersAddPage", navParams);
+            await _navigationService.NavigateAsync("BothersAddPage", navParams);
         }
 
         async Task EditOwnBotherTappedAsync()
         {
             var navParams = GetMoodFlowNavParams();
-            await _navigationService.NavigateAsync($"EditCustomMoodPage", navParams);
+            await _navigationService.NavigateAsync("EditCustomMoodPage", navParams);
         }
         
         NavigationParameters GetMoodFlowNavParams()

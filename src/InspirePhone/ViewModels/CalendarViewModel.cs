@@ -107,7 +107,7 @@ namespace InspirePhone.ViewModels
             navParams.Add("navigatefrom", "CalendarPage");
             navParams.Add("calendardate", SelectedDate);
 
-            await _navigationService.NavigateAsync($"AppointmentDetailPage", navParams);
+            await _navigationService.NavigateAsync("AppointmentDetailPage", navParams);
         }
 
         async Task EditButtonTapped()

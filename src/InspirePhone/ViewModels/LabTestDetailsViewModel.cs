@@ -145,12 +145,12 @@ namespace InspirePhone.ViewModels
             Line1Body = rec.Line1Body;
             Line2Body = rec.Line2Body;
 
-            await TaskUtilities.FireSafeAsync(GetObservations(CaseId, Convert.ToInt32(mhapItemId), rec), this, parameters);
+            await TaskUtilities.FireSafeAsync(GetObservations(CaseId, mhapItemId, rec), this, parameters);
         }
 
         private async Task GetObservations(string caseId, int mhapItemId, MhapItems rec)
         {
-            string url = $"centaur/ObservationByPatient?caseId={CaseId}&mhapItemId={mhapItemId}&maxRows={10}";
+            string url = $"centaur/ObservationByPatient?caseId={CaseId}&mhapItemId={mhapItemId}&maxRows=10";
             List<CentaurObservation> observations = await JsonToObject<List<CentaurObservation>>.GetAsync(_apiService, url);
 
             if (observations != null && observations.Count > 0)

@@ -39,7 +39,7 @@ namespace InspirePhone.ViewModels
 
         void ItemTappedCommandExecuted(string itemTapped)
         {
-            _navigationService.NavigateAsync($"{TestFilterDetails(itemTapped)}");
+            _navigationService.NavigateAsync(TestFilterDetails(itemTapped));
         }
         public string TestFilterDetails(string testName)
         {

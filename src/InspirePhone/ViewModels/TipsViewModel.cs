@@ -75,7 +75,7 @@ namespace InspirePhone.ViewModels
                 ChallengeTip viewModel = new ChallengeTip
                 {
                     IconText = "card_tip.svg",
-                    IconColor = CardHelper.ColorToHex((System.Drawing.Color)(Color)Application.Current.Resources["TipColor"]),
+                    IconColor = CardHelper.ColorToHex((Color)Application.Current.Resources["TipColor"]),
                     Title = challengeTip.Title,
                     Body = challengeTip.Body,
                     LinkText = "",
