@@ -126,12 +126,10 @@ namespace InspirePhone.ViewModels
 
         private void GetInspireURL()
         {
-            string webcalls = string.Format($"/public/lookups?setName=InspireBaseUrl");
             var stuff = _localDbService?.GetSets("ProductionUrl");
 
             //ugly but need it
-            var TheURL = stuff[0];
-            InspireURL = TheURL;
+            InspireURL = stuff[0];
             TapPrivacyPolicy = InspireURL + "/documents/PrivacyPolicy.pdf";
             TapTermsOfUse = InspireURL + "/documents/TermsOfUse.pdf";
         }

@@ -96,7 +96,7 @@ namespace InspirePhone.ViewModels
                             .Where(x => x.Id != null)
                             .Select(x => new CentaurConditions(x.Type, x.Text, x.Id));
 
-            CustomMoods = new ObservableCollection<CentaurConditions>(result);;
+            CustomMoods = new ObservableCollection<CentaurConditions>(result);
         }
     }
 }

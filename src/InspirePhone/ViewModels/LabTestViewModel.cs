@@ -180,16 +180,14 @@ namespace InspirePhone.ViewModels
                 Value2 = TestExamResult2,
                 Date = TestDate,
             };
-            
-            CentaurObservation result;
 
             if (!string.IsNullOrEmpty(CardName))
             {
-                result = await JsonToObject<CentaurObservation>.PostAsync(_apiService, $"centaur/Observation?cardName={CardName}", JsonConvert.SerializeObject(centaurObservation));
+                await JsonToObject<CentaurObservation>.PostAsync(_apiService, $"centaur/Observation?cardName={CardName}", JsonConvert.SerializeObject(centaurObservation));
             }
             else
             {
-                result = await JsonToObject<CentaurObservation>.PostAsync(_apiService, "centaur/Observation", JsonConvert.SerializeObject(centaurObservation));
+                await JsonToObject<CentaurObservation>.PostAsync(_apiService, "centaur/Observation", JsonConvert.SerializeObject(centaurObservation));
             }
             SessionHelper.DailyTaskCompleted = !string.IsNullOrEmpty(CardName) ? CardName : string.Empty;
 

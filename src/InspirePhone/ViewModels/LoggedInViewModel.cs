@@ -128,7 +128,7 @@ namespace InspirePhone.ViewModels
         {
             var url = $"/home/patient/loginDate/{CaseId}";
 
-            var result = await JsonToObject<Cognitos>.PutAsync(_apiService, url);
+            await JsonToObject<Cognitos>.PutAsync(_apiService, url);
         }
 
         private async Task<bool> CheckShowTour()

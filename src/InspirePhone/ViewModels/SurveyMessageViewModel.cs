@@ -226,7 +226,7 @@ namespace InspirePhone.ViewModels
 
             if (!string.IsNullOrEmpty(currentStatus))
             {
-                MessageIsVisible = (currentStatus == "BaselineSurveyExpired") ? MessageIsVisible = messageIP9 :
+                MessageIsVisible = (currentStatus == "BaselineSurveyExpired") ? messageIP9 :
                     (currentStatus == "NotRandomized") ? (load.PatientProtocol.CurrentPeriod == 1) ? messageIP9b : messageIP10 : messageIP10;
             }
             else

@@ -112,9 +112,8 @@ namespace InspirePhone.ViewModels
             string eventUrl = "redcap/GetCompletionDate?caseId=" + CaseId + "&periodName=" + periodName;
 
             // verify if RedCap Event Completion Date exists
-            string RedCapEventCompletionDate =
+            VerifyCompletedSurvey =
                         await JsonToObject<string>.GetAsync(_apiService, eventUrl);
-            VerifyCompletedSurvey = RedCapEventCompletionDate;
 
             // get contact info from db
             await GetContactInfoFromDB();

@@ -60,8 +60,7 @@ namespace InspirePhone.ViewModels
                 List<string> names = new List<string>();
                 testsExams.ForEach(x => names.Add(x.Title));
                 var unique = names.Distinct();
-                List<string> theList = unique.OrderBy(x => x).ToList();
-                return theList;
+                return unique.OrderBy(x => x).ToList();
             }
         }
     }
