@@ -38,8 +38,8 @@ namespace InspirePhone.ViewModels
         private const int HeartBloodVesselRisksMhapId = 10;
         private const int BodyMassIndexMhapId = 40;
 
-        private const int RowHeightMult1 = 35;
-        private const int RowHeightMult2 = 30;
+        private const int ListRowHeight = 35;
+        private const int GroupItemRowHeight = 30;
         
 
         private int setId;
@@ -258,7 +258,7 @@ namespace InspirePhone.ViewModels
                 BatchTestsList.Add(item);
             }
 
-            BatchListHeight = BatchTestsList.Count * RowHeightMult1 + 20;
+            BatchListHeight = BatchTestsList.Count * ListRowHeight + 20;
         }
 
         private async Task GetBloodPressureTests()
@@ -354,7 +354,7 @@ namespace InspirePhone.ViewModels
                 OtherHealthList.Add(item);
             }
 
-            OtherHealthListHeight = OtherHealthList.Count * RowHeightMult1 + 20;
+            OtherHealthListHeight = OtherHealthList.Count * ListRowHeight + 20;
         }
 
         private int GetListGroupHeight(IEnumerable<BatchTest> batches)
@@ -363,7 +363,7 @@ namespace InspirePhone.ViewModels
 
             foreach (var batch in batches)
             {
-                height += batch.Count * RowHeightMult2 + (batch.Title.Length > 30 ? 20 : 0);
+                height += batch.Count * GroupItemRowHeight + (batch.Title.Length > 30 ? 20 : 0);
             }
 
             height += batches.Count() * 35;

@@ -126,10 +126,10 @@ namespace InspirePhone.ViewModels
 
         private void GetInspireURL()
         {
-            var stuff = _localDbService?.GetSets("ProductionUrl");
+            var productionUrls = _localDbService?.GetSets("ProductionUrl");
 
             //ugly but need it
-            InspireURL = stuff[0];
+            InspireURL = productionUrls[0];
             TapPrivacyPolicy = InspireURL + "/documents/PrivacyPolicy.pdf";
             TapTermsOfUse = InspireURL + "/documents/TermsOfUse.pdf";
         }

@@ -83,9 +83,9 @@ namespace InspirePhone.ViewModels
         {
             BothersList.Clear();
 
-            foreach (var both in MoodFlowData.SelectedBothers)
+            foreach (var bother in MoodFlowData.SelectedBothers)
             {
-                BothersList.Add(new SelectableItem<string>(both));
+                BothersList.Add(new SelectableItem<string>(bother));
             }
         }
     }

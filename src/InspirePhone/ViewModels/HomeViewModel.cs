@@ -271,8 +271,8 @@ namespace InspirePhone.ViewModels
         private async Task BuildCardList(object homeCards)
         {
             cachedCards = (List<HomeCard>)homeCards;
-            var demoCards = cachedCards.Where(x => x.Context is DailyTaskCellModel).Select(x => (DailyTaskCellModel)x.Context).Where(x => x.DailyTaskCardName != DailyTaskCardName.SetHeader.ToString()).ToList();
-            if (demoCards.Count == 0)
+            var taskCards = cachedCards.Where(x => x.Context is DailyTaskCellModel).Select(x => (DailyTaskCellModel)x.Context).Where(x => x.DailyTaskCardName != DailyTaskCardName.SetHeader.ToString()).ToList();
+            if (taskCards.Count == 0)
             {
                 cachedCards.RemoveAll(x => x.Type == HomeCard.CellType.CompletedCard);
                 await GetAllDoneCard();

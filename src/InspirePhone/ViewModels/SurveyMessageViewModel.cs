@@ -222,28 +222,28 @@ namespace InspirePhone.ViewModels
         {
             string requestUri = "survey/" + CaseId.ToString();
 
-            SurveyDto load = await JsonToObject<SurveyDto>.GetAsync(_apiService, requestUri);
+            SurveyDto survey = await JsonToObject<SurveyDto>.GetAsync(_apiService, requestUri);
 
             if (!string.IsNullOrEmpty(currentStatus))
             {
                 MessageIsVisible = (currentStatus == "BaselineSurveyExpired") ? messageIP9 :
-                    (currentStatus == "NotRandomized") ? (load.PatientProtocol.CurrentPeriod == 1) ? messageIP9b : messageIP10 : messageIP10;
+                    (currentStatus == "NotRandomized") ? (survey.PatientProtocol.CurrentPeriod == 1) ? messageIP9b : messageIP10 : messageIP10;
             }
             else
             {
-                if (load.PatientProtocol.CurrentPeriod == 1)
+                if (survey.PatientProtocol.CurrentPeriod == 1)
                 {
                     MessageIsVisible = messageIP4;
                 }
-                else if (load.PatientProtocol.CurrentPeriod == 2)
+                else if (survey.PatientProtocol.CurrentPeriod == 2)
                 {
                     MessageIsVisible = messageIP11a;
                 }
-                else if (load.PatientProtocol.CurrentPeriod == 3)
+                else if (survey.PatientProtocol.CurrentPeriod == 3)
                 {
                     MessageIsVisible = messageIP12a;
                 }
-                else if (load.PatientProtocol.CurrentPeriod == 4)
+                else if (survey.PatientProtocol.CurrentPeriod == 4)
                 {
                     MessageIsVisible = messageIP13a;
                 }

@@ -106,9 +106,9 @@ namespace InspirePhone.ViewModels
         private async Task GetSurvey()
         {
             string url = "survey/" + CaseId;
-            SurveyDto vm = await JsonToObject<SurveyDto>.GetAsync(_apiService, url);
+            SurveyDto survey = await JsonToObject<SurveyDto>.GetAsync(_apiService, url);
 
-            string periodName = await GetRedCapPeriod(vm.PatientProtocol.CurrentPeriod);
+            string periodName = await GetRedCapPeriod(survey.PatientProtocol.CurrentPeriod);
             string eventUrl = "redcap/GetCompletionDate?caseId=" + CaseId + "&periodName=" + periodName;
 
             // verify if RedCap Event Completion Date exists
@@ -119,41 +119,41 @@ namespace InspirePhone.ViewModels
             await GetContactInfoFromDB();
 
             // get expires date
-            PeriodEndDate = vm.PatientProtocol9819.SurveyExpires.Value.ToString("d");
+            PeriodEndDate = survey.PatientProtocol9819.SurveyExpires.Value.ToString("d");
 
             // get complete redcap url
             await GetCompleteURLFromDB();
 
             if (!string.IsNullOrEmpty(VerifyCompletedSurvey))
             {
-                if (vm.PatientProtocol9819.CompletedDate == null)
+                if (survey.PatientProtocol9819.CompletedDate == null)
                 {
-                    await GetSurveyCompletion(vm.PatientProtocol.CurrentPeriod);
+                    await GetSurveyCompletion(survey.PatientProtocol.CurrentPeriod);
                 }
                 // show survey completed message page
                 var navParams = new NavigationParameters();
-                if (vm.PatientProtocol.CurrentPeriod == 1)
+                if (survey.PatientProtocol.CurrentPeriod == 1)
                 {
                     navParams.Add("message", "IP8");
                 }
-                else if (vm.PatientProtocol.CurrentPeriod == 2)
+                else if (survey.PatientProtocol.CurrentPeriod == 2)
                 {
                     navParams.Add("message", "IP11c");
                 }
-                else if (vm.PatientProtocol.CurrentPeriod == 3)
+                else if (survey.PatientProtocol.CurrentPeriod == 3)
                 {
                     navParams.Add("message", "IP12c");
                 }
-                else if (vm.PatientProtocol.CurrentPeriod == 4)
+                else if (survey.PatientProtocol.CurrentPeriod == 4)
                 {
                     navParams.Add("message", "IP13c");
                 }
 
                 await _navigationService.NavigateAsync("../SurveyMessagePage", navParams);
             }
-            else if (vm.RedcapSurveyLink != null)
+            else if (survey.RedcapSurveyLink != null)
             {
-                SurveyURL = vm.RedcapSurveyLink;
+                SurveyURL = survey.RedcapSurveyLink;
                 SurveyURLIsVisible = true;
             }
         }

@@ -72,7 +72,7 @@ namespace InspirePhone.ViewModels
             {
                 var challengeTip = JsonConvert.DeserializeObject<ChallengeTip>(tip.Title);
 
-                ChallengeTip viewModel = new ChallengeTip
+                ChallengeTip tipCard = new ChallengeTip
                 {
                     IconText = "card_tip.svg",
                     IconColor = CardHelper.ColorToHex((Color)Application.Current.Resources["TipColor"]),
@@ -85,7 +85,7 @@ namespace InspirePhone.ViewModels
                 
 
                 var tipModel = new ChallengeTipCellModel(_navigationService, _localDbService, _apiService);
-                tipModel.PopulateCellModel(viewModel);
+                tipModel.PopulateCellModel(tipCard);
                 
                 var tipCategoryIds = _localDbService.GetSetParents(tip.ID);
                 var homeCard = new HomeCard(HomeCard.CellType.ChallengeTip, tipModel, tipCategoryIds);
