@@ -201,7 +201,7 @@ namespace InspirePhone.ViewModels
         }
         private async Task<string> GetRedCapPeriod(int Period)
         {
-            string url = string.Format("/public/lookups?setName=Redcap9819Period");
+            string url = "/public/lookups?setName=Redcap9819Period";
             return (await JsonToObject<List<LookUp4DDsDto>>.GetAsync(_apiService, url)).Where(x => x.Code == "Period" + Period.ToString()).Select(x => x.Description).First();
         }
     }
