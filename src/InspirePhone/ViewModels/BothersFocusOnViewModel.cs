@@ -67,7 +67,7 @@ namespace InspirePhone.ViewModels
             var navParams = new NavigationParameters();
             navParams.Add(App.MoodFlowParamKey, MoodFlowData);
 
-            await _navigationService.NavigateAsync($"BothersControlPage", navParams);
+            await _navigationService.NavigateAsync("BothersControlPage", navParams);
         }
 
         void SetHeader()
@@ -83,9 +83,9 @@ namespace InspirePhone.ViewModels
         {
             BothersList.Clear();
 
-            foreach (var both in MoodFlowData.SelectedBothers)
+            foreach (var bother in MoodFlowData.SelectedBothers)
             {
-                BothersList.Add(new SelectableItem<string>(both));
+                BothersList.Add(new SelectableItem<string>(bother));
             }
         }
     }

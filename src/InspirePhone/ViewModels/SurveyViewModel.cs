@@ -106,55 +106,54 @@ namespace InspirePhone.ViewModels
         private async Task GetSurvey()
         {
             string url = "survey/" + CaseId;
-            SurveyDto vm = await JsonToObject<SurveyDto>.GetAsync(_apiService, url);
+            SurveyDto survey = await JsonToObject<SurveyDto>.GetAsync(_apiService, url);
 
-            string periodName = await GetRedCapPeriod(vm.PatientProtocol.CurrentPeriod);
+            string periodName = await GetRedCapPeriod(survey.PatientProtocol.CurrentPeriod);
             string eventUrl = "redcap/GetCompletionDate?caseId=" + CaseId + "&periodName=" + periodName;
 
             // verify if RedCap Event Completion Date exists
-            string RedCapEventCompletionDate =
+            VerifyCompletedSurvey =
                         await JsonToObject<string>.GetAsync(_apiService, eventUrl);
-            VerifyCompletedSurvey = RedCapEventCompletionDate;
 
             // get contact info from db
             await GetContactInfoFromDB();
 
             // get expires date
-            PeriodEndDate = vm.PatientProtocol9819.SurveyExpires.Value.ToString("d");
+            PeriodEndDate = survey.PatientProtocol9819.SurveyExpires.Value.ToString("d");
 
             // get complete redcap url
             await GetCompleteURLFromDB();
 
             if (!string.IsNullOrEmpty(VerifyCompletedSurvey))
             {
-                if (vm.PatientProtocol9819.CompletedDate == null)
+                if (survey.PatientProtocol9819.CompletedDate == null)
                 {
-                    await GetSurveyCompletion(vm.PatientProtocol.CurrentPeriod);
+                    await GetSurveyCompletion(survey.PatientProtocol.CurrentPeriod);
                 }
                 // show survey completed message page
                 var navParams = new NavigationParameters();
-                if (vm.PatientProtocol.CurrentPeriod == 1)
+                if (survey.PatientProtocol.CurrentPeriod == 1)
                 {
                     navParams.Add("message", "IP8");
                 }
-                else if (vm.PatientProtocol.CurrentPeriod == 2)
+                else if (survey.PatientProtocol.CurrentPeriod == 2)
                 {
                     navParams.Add("message", "IP11c");
                 }
-                else if (vm.PatientProtocol.CurrentPeriod == 3)
+                else if (survey.PatientProtocol.CurrentPeriod == 3)
                 {
                     navParams.Add("message", "IP12c");
                 }
-                else if (vm.PatientProtocol.CurrentPeriod == 4)
+                else if (survey.PatientProtocol.CurrentPeriod == 4)
                 {
                     navParams.Add("message", "IP13c");
                 }
 
                 await _navigationService.NavigateAsync("../SurveyMessagePage", navParams);
             }
-            else if (vm.RedcapSurveyLink != null)
+            else if (survey.RedcapSurveyLink != null)
             {
-                SurveyURL = vm.RedcapSurveyLink;
+                SurveyURL = survey.RedcapSurveyLink;
                 SurveyURLIsVisible = true;
             }
         }
@@ -163,9 +162,9 @@ namespace InspirePhone.ViewModels
             List<string> cList = new List<string>();
             cList = await Task.Run(() => _localDbService.GetSets("Contacts"));
 
-            ContactPhone = cList[2];
-            ContactEmail = cList[3];
-            ContactAddress = cList[4];
+            ContactPhone = cList[(int)App.eContacts.Call_phone];
+            ContactEmail = cList[(int)App.eContacts.Email_Address];
+            ContactAddress = cList[(int)App.eContacts.Mailing_address];
         }
         private async Task GetCompleteURLFromDB()
         {
@@ -202,7 +201,7 @@ namespace InspirePhone.ViewModels
         }
         private async Task<string> GetRedCapPeriod(int Period)
         {
-            string url = string.Format("/public/lookups?setName=Redcap9819Period");
+            string url = "/public/lookups?setName=Redcap9819Period";
             return (await JsonToObject<List<LookUp4DDsDto>>.GetAsync(_apiService, url)).Where(x => x.Code == "Period" + Period.ToString()).Select(x => x.Description).First();
         }
     }

@@ -39,7 +39,7 @@ namespace InspirePhone.ViewModels
 
         void ItemTappedCommandExecuted(string itemTapped)
         {
-            _navigationService.NavigateAsync($"{TestFilterDetails(itemTapped)}");
+            _navigationService.NavigateAsync(TestFilterDetails(itemTapped));
         }
         public string TestFilterDetails(string testName)
         {
@@ -60,8 +60,7 @@ namespace InspirePhone.ViewModels
                 List<string> names = new List<string>();
                 testsExams.ForEach(x => names.Add(x.Title));
                 var unique = names.Distinct();
-                List<string> theList = unique.OrderBy(x => x).ToList();
-                return theList;
+                return unique.OrderBy(x => x).ToList();
             }
         }
     }

@@ -72,10 +72,10 @@ namespace InspirePhone.ViewModels
             {
                 var challengeTip = JsonConvert.DeserializeObject<ChallengeTip>(tip.Title);
 
-                ChallengeTip viewModel = new ChallengeTip
+                ChallengeTip tipCard = new ChallengeTip
                 {
                     IconText = "card_tip.svg",
-                    IconColor = CardHelper.ColorToHex((System.Drawing.Color)(Color)Application.Current.Resources["TipColor"]),
+                    IconColor = CardHelper.ColorToHex((Color)Application.Current.Resources["TipColor"]),
                     Title = challengeTip.Title,
                     Body = challengeTip.Body,
                     LinkText = "",
@@ -85,7 +85,7 @@ namespace InspirePhone.ViewModels
                 
 
                 var tipModel = new ChallengeTipCellModel(_navigationService, _localDbService, _apiService);
-                tipModel.PopulateCellModel(viewModel);
+                tipModel.PopulateCellModel(tipCard);
                 
                 var tipCategoryIds = _localDbService.GetSetParents(tip.ID);
                 var homeCard = new HomeCard(HomeCard.CellType.ChallengeTip, tipModel, tipCategoryIds);
