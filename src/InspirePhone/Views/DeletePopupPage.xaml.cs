@@ -46,23 +46,23 @@ namespace InspirePhone.Views
 
             if (navFrom == "CalendarPage")
             {
-                string _context = _navParams["fhirid"].ToString();
+                string fhirId = _navParams["fhirid"].ToString();
 
                 AppointmentType appt = _localDbService.GetAppointmentTypeByTitleAppend(_navParams["title"].ToString());//find service type
                 if (appt == null) { throw new ArgumentException("Appointment type title not found!"); }
 
-                CentaurAppointment _appointment = new CentaurAppointment();
-                _appointment.Id = _context;
-                _appointment.Status = AppointmentStatus.Cancelled;
-                _appointment.ServiceTypeId = appt.TableId.ToString();
-                _appointment.ServiceTypeTable = appt.TableName;
-                _appointment.ServiceTypeTitle = appt.Title;
-                _appointment.StartDate = Convert.ToDateTime(_navParams["startdate"]);
-                _appointment.Location = _navParams["location"].ToString();
-                _appointment.Notes = _navParams["notes"].ToString();
-                _appointment.PatientId = Convert.ToInt32(_navParams["caseid"]);
+                CentaurAppointment appointment = new CentaurAppointment();
+                appointment.Id = fhirId;
+                appointment.Status = AppointmentStatus.Cancelled;
+                appointment.ServiceTypeId = appt.TableId.ToString();
+                appointment.ServiceTypeTable = appt.TableName;
+                appointment.ServiceTypeTitle = appt.Title;
+                appointment.StartDate = Convert.ToDateTime(_navParams["startdate"]);
+                appointment.Location = _navParams["location"].ToString();
+                appointment.Notes = _navParams["notes"].ToString();
+                appointment.PatientId = Convert.ToInt32(_navParams["caseid"]);
 
-                await JsonToObject<CentaurAppointment>.PutAsync(_apiService, "centaur/Appointment/" + _context, JsonConvert.SerializeObject(_appointment));
+                await JsonToObject<CentaurAppointment>.PutAsync(_apiService, "centaur/Appointment/" + fhirId, JsonConvert.SerializeObject(appointment));
 
                 PopupNavigation.Instance.PopAsync(true);
 

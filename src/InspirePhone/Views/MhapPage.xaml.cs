@@ -26,8 +26,8 @@ namespace InspirePhone.Views
         {
             if (MhapListView.ItemsSource is ObservableCollection<Models.MhapCard> source)
             {
-                var lastCard = source.FirstOrDefault();
-                MhapListView.ScrollTo(lastCard, ScrollToPosition.Start, false);
+                var firstCard = source.FirstOrDefault();
+                MhapListView.ScrollTo(firstCard, ScrollToPosition.Start, false);
             }
         }
     }
