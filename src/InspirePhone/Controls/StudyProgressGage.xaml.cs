@@ -48,7 +48,7 @@ namespace InspirePhone.Controls
 
         public string IconText
         {
-            get => ((string)GetValue(IconTextProperty)).ToString();
+            get => (string)GetValue(IconTextProperty);
             set => SetValue(IconTextProperty, value);
         }
 
