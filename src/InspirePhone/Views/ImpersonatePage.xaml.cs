@@ -11,7 +11,7 @@ namespace InspirePhone.Views
             InitializeComponent();
             boxViewFill.VerticalOptions = LayoutOptions.FillAndExpand;
 
-            if (Xamarin.Forms.Device.RuntimePlatform == "iOS")
+            if (Xamarin.Forms.Device.RuntimePlatform == Xamarin.Forms.Device.iOS)
             {
                 entryImpersonate.Focused += (sender, e) =>
                 {
