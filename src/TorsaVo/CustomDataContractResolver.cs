@@ -17,7 +17,7 @@ namespace TorsaVo
             {
                 var dictionary = new XmlDictionary();
                 typeName = dictionary.Add("string");
-                typeNamespace = dictionary.Add("http://www.w3.org/2001/XMLSchema-instance");
+                typeNamespace = dictionary.Add("http://www.w3.org/2001/XMLSchema");
                 return true;
             }
             return knownTypeResolver.TryResolveType(type, declaredType, null, out typeName, out typeNamespace);

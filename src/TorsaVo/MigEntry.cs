@@ -65,7 +65,7 @@ namespace TorsaVo
         internal static bool GetBoolAttribute(resultsEntity entity, string attr)
         {
             var value = GetAttribute(entity, attr);
-            return value != null && value.Value.ToUpperInvariant() == "YES";
+            return value != null && value.Value != null && value.Value.ToUpperInvariant() == "YES";
         }
 
         internal static int GetIntegerAttribute(resultsEntity entity, string attr)

@@ -39,7 +39,7 @@ namespace TorsaVo
 
         protected static decimal ConvertToDecimal(double value, int decimals = 2)
         {
-            return Decimal.Round(Convert.ToDecimal(value), 2);
+            return Decimal.Round(Convert.ToDecimal(value), decimals);
         }
 
         protected override void ValidateValues()

@@ -1,4 +1,8 @@
+using System.IO;
+using System.Runtime.Serialization;
+using System.Xml;
 using PatientGateway;
+using TorsaVo;
 using Xunit;
 
 namespace PatientGateway.Tests
@@ -36,6 +40,23 @@ namespace PatientGateway.Tests
             var person = new Person();
             ((PersonContacts)person.Contacts).MobilePhone = "07700 900123";
             Assert.Equal("07700 900123", person.Contacts.MobilePhone);
+        }
+
+        [DataContract]
+        public class Holder
+        {
+            [DataMember]
+            public object Value { get; set; }
+        }
+
+        [Fact]
+        public void XmlNodesWrittenByTheResolverReadBackAsAString()
+        {
+            var serializer = new DataContractSerializer(typeof(Holder), new DataContractSerializerSettings { DataContractResolver = new CustomDataContractResolver() });
+            var stream = new MemoryStream();
+            serializer.WriteObject(stream, new Holder { Value = new XmlNode[] { new XmlDocument().CreateTextNode("Asthma") } });
+            stream.Position = 0;
+            Assert.Equal("Asthma", ((Holder)serializer.ReadObject(stream)).Value);
         }
     }
 }

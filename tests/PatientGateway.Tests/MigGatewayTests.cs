@@ -38,7 +38,7 @@ namespace PatientGateway.Tests
         {
             var mig = Service(Record(NhsNumber, "Smith", "John", "1960-03-15", "LS1 4AB", "Regular",
                 Entity("Encounter", "eventdate@Day=2026-11-02T00:00:00", "category=Surgery consultation", "start_time=2026-11-02T09:10:00"),
-                Entity("Problem", "read_code=H33..00", "problem_name=Asthma", "episode=First"),
+                Entity("Problem", "read_code=H33..00", "problem_name=Asthma", "episode=First", "inactive="),
                 Entity("Journal:Diagnosis", "read_code=G20..00", "episode=New"),
                 Entity("Journal:Examinations/Blood Pressure", "read_code=246..00", "systolic=148", "diastolic=92", "posture=Standing"),
                 Entity("Journal:Examinations/Height", "read_code=229..00", "heightcm=172.5"),
