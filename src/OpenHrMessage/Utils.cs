@@ -232,14 +232,15 @@ namespace OpenHrMessage
                 return null;
             }
 
+            string code = string.IsNullOrEmpty(codedItem.DrugCode) ? codedItem.Code : codedItem.DrugCode;
             dtCodeQualified codeQualified = new dtCodeQualified
             {
-                codeSystem = Snomed,
-                code = codedItem.DrugCode,
+                codeSystem = code == codedItem.DrugCode ? Snomed : Read2,
+                code = code,
                 displayName = codedItem.Description
             };
 
-            if (!string.IsNullOrEmpty(codedItem.Code))
+            if (!string.IsNullOrEmpty(codedItem.Code) && code == codedItem.DrugCode)
             {
                 codeQualified.translation = new[]
                 {

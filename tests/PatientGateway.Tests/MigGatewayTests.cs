@@ -199,11 +199,13 @@ namespace PatientGateway.Tests
             var patient = new GatewayPatient { FullName = "Mrs Mary Smyth", NhsNumber = "9434765870", PracticeCode = "B86001" };
             var weight = factory.Weight(ReadCodedItem.Create("22A..00", "O/E - weight"), 61.2);
             var note = factory.JournalEntry(ReadCodedItem.Create("8CA..00", "Patient given advice"), 0, null);
+            var readCodedDrug = factory.AcutePrescription(DrugCodedItem.Create("", "Amoxicillin 500mg capsules", "e311."), new DrugArgs { Dosage = "One daily", Form = "capsule", Quantity = 7 });
             var user = User();
 
-            var xml = OpenHR001OpenHealthRecord.Create(user, factory.PatientDetail(patient, new IEntry[] { factory.Encounter("Home visit"), weight, note }), PatientIdType.Nhs).ToXml(true);
+            var xml = OpenHR001OpenHealthRecord.Create(user, factory.PatientDetail(patient, new IEntry[] { factory.Encounter("Home visit"), weight, note, readCodedDrug }), PatientIdType.Nhs).ToXml(true);
             Assert.StartsWith("<openHealthRecord", xml);
             Assert.Contains("<value>61.2</value><units>kg</units>", xml);
+            Assert.Contains("<code codeSystem=\"2.16.840.1.113883.2.1.6.2\" displayName=\"Amoxicillin 500mg capsules\" code=\"e311.\" />", xml);
             Assert.Contains("<eventType>OBS</eventType>", xml);
 
             Assert.Throws<ArgumentException>(() => OpenHR001OpenHealthRecord.Create(user,
