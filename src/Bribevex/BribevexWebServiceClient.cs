@@ -61,7 +61,11 @@ namespace cyrerix
 				{
 					if (webException?.Response != null)
 					{
-						response = new StreamReader(webException.Response.GetResponseStream()).ReadToEnd();
+						using (webException.Response)
+						using (var reader = new StreamReader(webException.Response.GetResponseStream()))
+						{
+							response = reader.ReadToEnd();
+						}
 					}
 					else
 					{
