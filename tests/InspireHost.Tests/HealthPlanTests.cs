@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
@@ -121,7 +122,8 @@ namespace InspireHost.Tests
         }
 
         // Scheduling a test from its card preselects its own type (not the batch of the same id), posts the appointment
-        // and shows it in the calendar; it is opened by id and put back changed, then cancelled through the popup.
+        // and shows it in the calendar; it is opened by id and put back changed, then cancelled through the popup on a phone
+        // whose calendar is not the server's (Thai, Buddhist years), which asks for the month by its ISO date.
         [Fact]
         public async Task AppointmentsAreAddedEditedAndCancelled()
         {
@@ -140,7 +142,9 @@ namespace InspireHost.Tests
             Assert.Contains($"{DateTime.Today:yyyy-MM-dd} 16:45 Creatinine", screens[^1]);
             Assert.Single(Regex.Matches(screens[^1], "Creatinine\\*"));
 
+            CultureInfo.CurrentCulture = new CultureInfo("th-TH");
             screens = session.Run("tap tab_add", "tap Go to calendar", TapAfter(screens[^1], "*Creatinine*", ". . ."), "tap Delete", "tap Delete");
+            Assert.Contains("*Creatinine*", screens[^4]);
             Assert.Contains("--- popup (DeletePopupPage) ---\nDelete this item?", screens[^2]);
             Assert.DoesNotContain("Creatinine", screens[^1]);
             Assert.Contains("=== Calendar (CalendarPage) ===", screens[^1]);

@@ -15,15 +15,19 @@ namespace InspireHost.Tests
         static Store StoreOf(HostSession session) => session.Api.Services.GetRequiredService<Store>();
 
         // The feed's cards from the day's task cards and the appointments; "Remind me later" and "Done" move a card off
-        // the feed (a tip done leaves its completed card), as the server is told; the quick-add drawer's entries.
+        // the feed (a tip done leaves its completed card), as the server is told; the quick-add drawer's entries. A link in
+        // the tip's body, in capitals, is shown between its text.
         [Fact]
         public async Task TodayFeedCardsMoveWhenPutOffOrDone()
         {
             await using HostSession session = await HostSession.StartAsync();
+            StoreOf(session).Seed.Sets.Single(s => s.ID == 91).Title =
+                "{\"Title\": \"Take the stairs\", \"Body\": \"Climbing stairs is good for your <A HREF=\\\"https://example.org/heart\\\">heart</A> too.\", \"LinkText\": \"Done\"}";
 
             string[] screens = session.Run(HostSession.AfterTour("tap Remind me later", "tap Done", "tap tab_add.svg"));
             string feed = screens[^4];
             Assert.Contains("=== Today (HomePage) ===", feed);
+            Assert.Contains("Climbing stairs is good for your heart too.\n    [16] link: heart\n", feed);
             foreach (string card in new[] { "*You have upcoming appointments*", "*Time to check your Blood pressure*", "*Add your Mammogram result*",
                 "*How are you doing today?*", "*Take the stairs*", "*You've committed to take few small steps.*" })
             {

@@ -29,5 +29,20 @@ namespace InspirePhone.Tests
             list.NotifyRowTapped(items[1]);
             Assert.False(items[1].IsSelected);
         }
+
+        // A selectable cell's listeners hear which of its views was set.
+        [Fact]
+        public void SelectableViewCellTellsWhichViewChanged()
+        {
+            new App();
+            var cell = new SelectableViewCell();
+            var changed = new List<string>();
+            cell.PropertyChanged += (sender, e) => changed.Add(e.PropertyName);
+
+            cell.SelectedView = new Label();
+            cell.DefaultView = new Label();
+
+            Assert.Equal(new[] { nameof(SelectableViewCell.SelectedView), nameof(SelectableViewCell.DefaultView) }, changed);
+        }
     }
 }

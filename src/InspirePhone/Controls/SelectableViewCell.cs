@@ -1,6 +1,7 @@
 using InspirePhone.Converters;
 using InspirePhone.Models;
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 using Xamarin.Forms;
 using static Xamarin.Forms.VisualElement;
 
@@ -78,7 +79,7 @@ namespace InspirePhone.Controls
             }
         }
 
-        private void SetView(ref View view, View value)
+        private void SetView(ref View view, View value, [CallerMemberName] string propertyName = null)
         {
             if (view == value || View != rootGrid)
                 return;
@@ -117,7 +118,7 @@ namespace InspirePhone.Controls
                 rootGrid.Children.Add(view);
             }
 
-            OnPropertyChanged(nameof(SetView));
+            OnPropertyChanged(propertyName);
         }
 
         internal static Label GetLabel(Color textColor, FontAttributes fontAttribute)

@@ -175,7 +175,7 @@ namespace InspirePhone.Services
 
         public string GetTitleAppendByTableIdAndTableName(int titleId, string tableName)
         {
-            return sqlLite.Table<AppointmentType>().Where(i => i.TableId == titleId && i.TableName == tableName).FirstOrDefault().TitleAppend;
+            return sqlLite.Table<AppointmentType>().Where(i => i.TableId == titleId && i.TableName == tableName).FirstOrDefault()?.TitleAppend;
         }
 
         public AppointmentType GetAppointmentTypeByTitleAppend(string titleAppend)
@@ -275,7 +275,7 @@ namespace InspirePhone.Services
 
         public string GetSetByName(string setName)
         {
-            return sqlLite.Table<Sets>().Where(i => i.SetName == setName).FirstOrDefault().Title;
+            return sqlLite.Table<Sets>().Where(i => i.SetName == setName).FirstOrDefault()?.Title;
         }
 
         public List<string> GetSets(string setName)

@@ -6,6 +6,7 @@ using Prism.Navigation;
 using Xamarin.Forms;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using InspireShared.CentaurModels;
@@ -69,7 +70,7 @@ namespace InspirePhone.ViewCellModels
 
         async Task GetMoodValues()
         {
-            var date = DateTime.Today.ToString("yyyy-MM");
+            var date = DateTime.Today.ToString("yyyy-MM", CultureInfo.InvariantCulture);
             var url = $"centaur/ObservationByPatientMoodByMonthYear?caseId={CaseId}&date={date}";
 
             var items = await JsonToObject<List<CentaurObservation>>.GetAsync(_apiService, url);

@@ -64,8 +64,8 @@ namespace InspirePhone.ViewCellModels
                     Group urlgrp = match.Groups[1];
                     Group txtgrp = match.Groups[2];
 
-                    int beforeLinkIndex = Body.IndexOf("<a");
-                    int afterLinkIndex = Body.IndexOf("a>");
+                    int beforeLinkIndex = Body.IndexOf("<a", StringComparison.OrdinalIgnoreCase);
+                    int afterLinkIndex = Body.IndexOf("a>", StringComparison.OrdinalIgnoreCase);
 
                     BodyTextLinkStart = Body.Substring(0, beforeLinkIndex);
                     BodyTextLinkEnd = Body.Substring(afterLinkIndex + 2);

@@ -25,7 +25,7 @@ namespace InspirePhone.ViewCells
             var width = info.Width;
             var lineY = info.Height / 2;
 
-            var paint = new SKPaint { StrokeWidth = 5, Color = Color.White.ToSKColor() };
+            using var paint = new SKPaint { StrokeWidth = 5, Color = Color.White.ToSKColor() };
 
             canvas.DrawLine(0, lineY, width, lineY, paint);
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
@@ -145,7 +146,7 @@ namespace InspirePhone.ViewModels
 
         async Task GetAppointments()
         {
-            var path = $"centaur/AppointmentsByPatient?caseId={CaseId}&date={SelectedDate}&interval=m";
+            var path = $"centaur/AppointmentsByPatient?caseId={CaseId}&date={SelectedDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture)}&interval=m";
             var appointments = await JsonToObject<List<CentaurAppointment>>.GetAsync(_apiService, path);
 
             //Get filter lists based on group name to see which appointments to color

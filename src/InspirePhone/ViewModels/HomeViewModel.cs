@@ -85,6 +85,16 @@ namespace InspirePhone.ViewModels
             }
         }
 
+        public override void OnNavigatedFrom(INavigationParameters parameters)
+        {
+            base.OnNavigatedFrom(parameters);
+            // The cards go on to the next home page, which handles their changes from now on
+            if (parameters["homeCards"] != null)
+            {
+                cachedCards.Where(x => x.Context is DailyTaskCellModel).ToList().ForEach(x => ((DailyTaskCellModel)x.Context).PropertyChanged -= Card_PropertyChanged);
+            }
+        }
+
         void Card_PropertyChanged(object context, System.ComponentModel.PropertyChangedEventArgs e)
         {
             if (e.PropertyName == "TransitionState")
@@ -271,6 +281,7 @@ namespace InspirePhone.ViewModels
         private async Task BuildCardList(object homeCards)
         {
             cachedCards = (List<HomeCard>)homeCards;
+            cachedCards.Where(x => x.Context is DailyTaskCellModel).ToList().ForEach(AddTransitionBehavior);
             var taskCards = cachedCards.Where(x => x.Context is DailyTaskCellModel).Select(x => (DailyTaskCellModel)x.Context).Where(x => x.DailyTaskCardName != DailyTaskCardName.SetHeader.ToString()).ToList();
             if (taskCards.Count == 0)
             {

@@ -8,6 +8,7 @@ using Prism.Navigation;
 using Prism.Services;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 
@@ -49,7 +50,7 @@ namespace InspirePhone.ViewModels
                 GetMonthYearStaticList();
             if (parameters["SelectedMoodMonth"] != null)
             {
-                SelectedFilterMoodList =
+                selectedFilterMoodList =
                     null;
                 SelectedFilterMoodList = parameters["SelectedMoodMonth"].ToString();
             }
@@ -95,7 +96,7 @@ namespace InspirePhone.ViewModels
         private async Task GetMoodValuesList(DateTime? monthYear)
         {
             var myDate = monthYear ?? DateTime.Today;
-            var theDate = myDate.ToString("yyyy-MM");
+            var theDate = myDate.ToString("yyyy-MM", CultureInfo.InvariantCulture);
             string url = $"centaur/ObservationByPatientMoodByMonthYear?caseId={CaseId}&date={theDate}";
             List<CentaurObservation> moodList =
                 await JsonToObject<List<CentaurObservation>>.GetAsync(_apiService, url);
@@ -125,6 +126,8 @@ namespace InspirePhone.ViewModels
             }
             else
             {
+                BarChartValues = graphData;
+                MoodListValues = listData;
                 MoodText = myDate.ToString("yyyy") != "0001" ? "No mood history for " + myDate.ToString("MMMM yyyy") : "";
             }
         }

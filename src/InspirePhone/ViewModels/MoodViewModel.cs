@@ -106,6 +106,8 @@ namespace InspirePhone.ViewModels
             List<CentaurGoal> goals =
                 await JsonToObject<List<CentaurGoal>>.GetAsync(_apiService, url);
 
+            if (goals == null) return;
+
             int i = 1;
             foreach (CentaurGoal item in goals)
             {

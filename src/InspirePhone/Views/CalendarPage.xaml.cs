@@ -35,7 +35,7 @@ namespace InspirePhone.Views
             var xCenter = info.Width / 2;
             var yCenter = info.Height / 2;
 
-            var paint = new SkiaSharp.SKPaint()
+            using var paint = new SkiaSharp.SKPaint()
             {
                 IsAntialias = true,
                 Style = SkiaSharp.SKPaintStyle.Fill,
